@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AchiveEvent : MonoBehaviour
+{
+    /// <summary>
+    /// Achievement kind this scene object stands for, set in the Inspector.
+    /// </summary>
+    public AchiveType achiveType;
+}
