@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a level name; the Update method is empty.
+/// Loads exitLevel when Esc is released.
 /// </summary>
 public class ExitByEscBtn : MonoBehaviour
 {
@@ -9,5 +9,9 @@ public class ExitByEscBtn : MonoBehaviour
 
 	void Update()
 	{
+		if (Input.GetKeyUp(KeyCode.Escape))
+		{
+			Application.LoadLevel(exitLevel);
+		}
 	}
 }

@@ -212,6 +212,16 @@ public class GUIController : MonoBehaviour {
 	}
 	
 	void SetControlType(int type) {
+		GameObject[] controls = {controlGUI1, controlGUI2, controlGUI3};
+		if(type > -1 && type < controls.Length) {
+			controlGUICurrent = controls[type];
+			controlGUICurrent.SetActive(true);
+		}
+	}
+	
+	public void OnBtnSelectControl(int type) {
+		selectControl.SetActive(false);
+		SendMessage("SetControlType", type);
 	}
 	
 	void DisableWheel() {
@@ -221,8 +231,8 @@ public class GUIController : MonoBehaviour {
 	public void ShowBrief(bool show) {
 		briefing.SetActive(show);
 		controlGUICommon .SetActive(!show);
-		// controlGUICurrent is never assigned in this class, so this throws unless it was set
-		// elsewhere; Pause checks it first.
+		// controlGUICurrent is set by SetControlType, so this throws before a control type is
+		// chosen; Pause checks it first.
 		controlGUICurrent.SetActive(!show);
 		hudGUI.SetActive(!show);
 		messagesGUI.SetActive(!show);

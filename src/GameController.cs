@@ -27,7 +27,7 @@ public class GameController : MonoBehaviour {
 	
 	private GUIController guiCtrl;
 	private Timer         timer;
-	private PlayerMoney   money;
+	private PlayerMoney2  money;
 	private GameObject    curCar;
 	private Transform     resetPoint;
 	private Transform     lookAtPoint;
@@ -52,7 +52,7 @@ public class GameController : MonoBehaviour {
 		LoadCar();
 		guiCtrl = GetComponent<GUIController>();
 		timer   = GetComponent<Timer>();
-		money   = GetComponent<PlayerMoney>();
+		money   = GetComponent<PlayerMoney2>();
 		if(!isFreeRide) {
 			SetLevel();
 		}
@@ -166,7 +166,7 @@ public class GameController : MonoBehaviour {
 				rewardForCheckpoint = 2500;
 			}
 			
-			money.AddMoney(rewardForCheckpoint, false);
+			money.AddMoney(rewardForCheckpoint);
 			guiCtrl.ShowFloatingMessage("+" + rewardForCheckpoint);
 			
 			DisplayCpCounter(msg);
@@ -197,8 +197,8 @@ public class GameController : MonoBehaviour {
 		if(_money < 0) {
 			// A negative amount is a spend: it goes through only if the full cost is covered;
 			// otherwise the balance stays the same and the player is told.
-			if(money.GetMoney() >= Mathf.Abs(_money)) {
-				money.AddMoney(_money, false);
+			if(money.money >= Mathf.Abs(_money)) {
+				money.AddMoney(_money);
 				return true;
 			}else {
 				guiCtrl.SendMessage("ShowMessage", "NO MONEY");
@@ -206,12 +206,12 @@ public class GameController : MonoBehaviour {
 			}
 		}
 		// Positive and zero amounts are always added.
-		money.AddMoney(_money, false);
+		money.AddMoney(_money);
 		return true;
 	}
 	
 	public int GetMoney() {
-		return money.GetMoney();
+		return money.money;
 	}
 	
 	public void PoliceStopedCar() {
@@ -222,10 +222,10 @@ public class GameController : MonoBehaviour {
 	public void PoliceTakedMoney(int cost) {
 		// A fine the player cannot cover takes the whole balance, so the money never goes below
 		// zero.
-		if(money.GetMoney() >= Mathf.Abs(cost)) {
-			money.AddMoney(-cost, false);
+		if(money.money >= Mathf.Abs(cost)) {
+			money.AddMoney(-cost);
 		}else {
-			money.AddMoney(-money.GetMoney(), false);
+			money.AddMoney(-money.money);
 		}
 		carMayMove = true;
 		// carMayMove is true here already, so the car is enabled only when the player is sitting
@@ -242,7 +242,7 @@ public class GameController : MonoBehaviour {
 	
 	IEnumerator PlayerWin() {
 		guiCtrl.WinMessage();
-		money.AddMoney(rewardForWin, false);
+		money.AddMoney(rewardForWin);
 		guiCtrl.ShowFloatingMessage("+" + rewardForWin);
 		PlayerPrefs.SetInt(Application.loadedLevelName + "Complete", 1);
 		yield return new WaitForSeconds(1.0f);
@@ -264,7 +264,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void MoneyReward() {
-		money.AddMoney(rewardForAds, false);
+		money.AddMoney(rewardForAds);
 	}
 	
 	public void OnBtnRestart() {
@@ -322,6 +322,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void EnterExitCar() {
+		if(playerInCar) ExitFromCar(); else EnterToCar();
 	}
 	
 	void ExitFromCar() {

@@ -8,7 +8,7 @@ public class GarageController : MonoBehaviour {
 	private int curCarIndex;
 	private int selCarIndex;
 	private GarageGUIController guiController;
-	private PlayerMoney money;
+	private PlayerMoney2 money;
 	
 	public int freeCoinsReward = 1000;
 	
@@ -16,7 +16,7 @@ public class GarageController : MonoBehaviour {
 	
 	void Start() {
 		guiController = GetComponent<GarageGUIController>();
-		money = GetComponent<PlayerMoney>();
+		money = GetComponent<PlayerMoney2>();
 		// Starts on the car already chosen, or car 0 when none is saved.
 		if(PlayerPrefs.HasKey("SelectedCarIndex")) {
 			selCarIndex = PlayerPrefs.GetInt("SelectedCarIndex");
@@ -54,7 +54,7 @@ public class GarageController : MonoBehaviour {
 	}
 	
 	public void OnBtnBuy() {
-		int plMoney = money.GetMoney();
+		int plMoney = money.money;
 		int cPrice  = cars[curCarIndex].GetComponent<CarLocked>().carPrice;
 		// Only opens the confirm dialog; PlayerBuyCar takes the money once it is confirmed.
 		if(plMoney >= cPrice) {
@@ -65,7 +65,7 @@ public class GarageController : MonoBehaviour {
 	}
 	
 	public void FreeCoinsReward() {
-		money.AddMoney(freeCoinsReward, false);
+		money.AddMoney(freeCoinsReward);
 	}
 	
 	public void OnBtnFreeCoins() {
@@ -131,7 +131,7 @@ public class GarageController : MonoBehaviour {
 		int cPrice = cars[curCarIndex].GetComponent<CarLocked>().carPrice;
 		// No balance check here; it depends on OnBtnBuy having checked the price before the dialog
 		// opened.
-		money.AddMoney(-cPrice, false);
+		money.AddMoney(-cPrice);
 		PlayerPrefs.SetInt("Car" + curCarIndex + "Open", 1);
 		cars[curCarIndex].GetComponent<CarLocked>().carLocked = false;
 		ShowCar(curCarIndex);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class GarageScene
+{
+    public static void Build()
+    {
+    }
+}

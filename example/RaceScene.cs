@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class RaceScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public enum AchiveType
+{
+    None,
+    Piano,
+    Cook,
+    Burp,
+    Garbage,
+    Toilet
+}

@@ -1,0 +1,9 @@
+public enum ElectronicType
+{
+    Monitor,
+    Notebook,
+    Printer,
+    TV,
+    Piano,
+    Speaker
+}

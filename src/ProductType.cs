@@ -1,0 +1,9 @@
+public enum ProductType
+{
+    None,
+    Tuning,
+    Electronics,
+    Food,
+    Keys,
+    Props
+}

@@ -1,0 +1,7 @@
+public enum TuningType
+{
+    Hood,
+    FrontBump,
+    BackBump,
+    Side
+}

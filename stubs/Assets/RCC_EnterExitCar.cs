@@ -1,0 +1,18 @@
+// Replaces the car asset's RCC_EnterExitCar: a city car the player sits in and gets out of.
+using UnityEngine;
+
+public class RCC_EnterExitCar : MonoBehaviour
+{
+    public bool isPlayerIn;
+    public Transform player;
+
+    public void ExitVehicleMobile()
+    {
+        if (player)
+        {
+            player.position = transform.position + transform.right * 2f;
+            player.gameObject.SetActive(true);
+        }
+        isPlayerIn = false;
+    }
+}

@@ -1,0 +1,36 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Loads one of the example's scenes afresh and plays it through the host's typed commands.
+public static class Play
+{
+    public static void Scene(string name)
+    {
+        Scenes.Register();
+        Host.Reset();
+        Host.Load(name);
+    }
+
+    public static string Do(params string[] commands)
+    {
+        return string.Concat(commands.Select(Commands.Run));
+    }
+
+    public static GameObject Obj(string name)
+    {
+        return Host.FindAny(name);
+    }
+
+    public static T Get<T>(string name) where T : Component
+    {
+        return Host.FindAny(name).GetComponent<T>();
+    }
+
+    public static bool Logged(string line)
+    {
+        return Host.Lines.Contains(line);
+    }
+}
