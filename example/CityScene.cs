@@ -36,6 +36,8 @@ public static class CityScene
         gc.keys.keys = new GameObject[0];
         gc.quests = main.AddComponent<Quests>();
         gc.quests.quest0StartObj = gc.quests.quest0CompleteObj = gc.quests.quest1StartObj = gc.quests.quest1CompleteObj = new GameObject[0];
+        gc.props = main.AddComponent<Props>();
+        gc.props.props = new GameObject[0];
 
         GameObject player = Make.Obj("Player", null, 0, 0, 0);
         player.tag = "PlayerFPS";
@@ -47,6 +49,8 @@ public static class CityScene
         look.AddComponent<AudioSource>();
         gc.playerRaycast = look.AddComponent<RCC_EnterExitPlayer>();
 
+        CityShops.Build(gc);
+        CityLife.Build(gc);
         CityScene2.Build(gc);
         return gc;
     }

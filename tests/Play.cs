@@ -19,6 +19,11 @@ public static class Play
         return string.Concat(commands.Select(Commands.Run));
     }
 
+    public static string Use(string target)
+    {
+        return Do("face Look " + target, "click MAIN EnterVehicleMobile");
+    }
+
     public static GameObject Obj(string name)
     {
         return Host.FindAny(name);
