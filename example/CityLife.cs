@@ -1,8 +1,79 @@
 using UnityEngine;
+using UnityEngine.UI;
 
+// The city scene's life part: hunger bar, hidden money, quests, the ATM and shop, the daily gift, small things to use.
 public static class CityLife
 {
     public static void Build(GameController2 gc)
     {
+        Transform canvas = Host.FindAny("Canvas").transform;
+        var bar = Make.Image("HealthBar", canvas).gameObject.AddComponent<HealthBar>();
+        bar.health = gc.hunger;
+        bar.FillRect = (RectTransform)Make.Image("HealthFill", bar.transform).transform;
+        bar.good = Color.green;
+        bar.middle = Color.yellow;
+        bar.bad = Color.red;
+
+        Make.Image("NoAdsBtn", gc.dialogShop.transform);
+        Make.Image("AddMoneyBtn", gc.dialogShop.transform);
+        if (gc.achives == null) gc.achives = Achives(canvas);
+
+        Transform world = Make.Obj("Life", null, 0, 0, -10).transform;
+        Make.Item<ATM>("ATM", world, 2, 1, 0);
+
+        gc.moneyInCity = Make.Obj("MoneyInCity", world).AddComponent<MoneyInCity>();
+        GameObject extra = Make.Obj("ExtraMoney", world, 14, 0, 0);
+        gc.moneyInCity.extraMoney = extra;
+        gc.moneyInCity.moneyPack = new[] { Money("Money0", world, 6, 100, 0), Money("GarbageMoney", world, 10, 50, 1), Money("Money2", extra.transform, 0, 1000, 2) };
+        gc.moneyInCity.moneyPack[1].AddComponent<AchiveEvent>().achiveType = AchiveType.Garbage;
+
+        GameObject marker = Make.Obj("Quest0Marker", world, 18, 3, 0);
+        GameObject done0 = Make.Obj("Quest0Done", world, 18, 0, -2);
+        var hand = Make.Item<EnableByHand>("Quest0Box", world, 18, 1, 0);
+        hand.tag = "Interactive";
+        hand.completedQuest = 0;
+        hand.resetObjectInHand = hand.resetTag = true;
+        hand.enableObjects = new[] { done0 };
+        hand.disableObjects = new[] { marker };
+        gc.quests.quest0StartObj = new[] { marker };
+        gc.quests.quest0CompleteObj = new[] { done0 };
+        gc.quests.quest1StartObj = new[] { Make.Off(Make.Obj("Quest1Marker", world, 22, 3, 0)) };
+        gc.quests.quest1CompleteObj = new[] { Make.Off(Make.Obj("Quest1Done", world, 22, 0, -2)) };
+
+        var fan = Make.Item<InteractiveFan>("Fan", world, 26, 1, 0);
+        fan.ringClip = Make.Clip("FanClick", 0.2f);
+        fan.rotateFan = Make.Obj("FanRotor", fan.transform).AddComponent<Rotatefan>();
+        fan.rotateFan.enabled = false;
+        var lamp = Make.Item<InteractiveLight>("Lamp", world, 30, 1, 0);
+        lamp.ringClip = Make.Clip("LampClick", 0.2f);
+        lamp.mat = lamp.GetComponent<Renderer>().sharedMaterial;
+        var ring = Make.Item<InteractiveRing>("ToiletRing", world, 34, 1, 0);
+        ring.ringClip = Make.Clip("Flush", 2f);
+        ring.gameObject.AddComponent<AchiveEvent>().achiveType = AchiveType.Toilet;
+
+        Make.Obj("DailyGift", world).AddComponent<DailyGift>().gift = Make.Obj("DailyGiftBox", world, 38, 0.5f, 0);
+    }
+
+    static GameObject Money(string name, Transform parent, float x, int amount, int num)
+    {
+        var money = Make.Item<InteractiveMoney>(name, parent, x, 1, 0);
+        money.amount = amount;
+        money.num = num;
+        return money.gameObject;
+    }
+
+    static Achives Achives(Transform canvas)
+    {
+        var achives = Make.Obj("Achives", canvas).AddComponent<Achives>();
+        achives.ringClip = Make.Clip("AchiveRing", 1f);
+        achives.bigFrame = Make.Off(Make.Image("AchiveBig", achives.transform).gameObject).GetComponent<Image>();
+        achives.pics = new Sprite[5];
+        achives.smallFrames = new Image[5];
+        for (int i = 0; i < 5; i++)
+        {
+            achives.pics[i] = new Sprite(((AchiveType)(i + 1)).ToString());
+            achives.smallFrames[i] = Make.Image("AchiveSmall" + i, achives.transform);
+        }
+        return achives;
     }
 }
