@@ -85,6 +85,7 @@ public static class Commands
             if (c is Image image) s.Append(" sprite " + Value(image.sprite) + " " + Value(image.color));
             if (c is Toggle toggle) s.Append(" isOn " + toggle.isOn);
             if (c is Animator anim) s.Append(" " + anim.State());
+            if (c is Renderer r && r.sharedMaterial) s.Append(" " + Value(r.sharedMaterial) + " " + Value(r.sharedMaterial.color) + " texture " + Value(r.sharedMaterial.mainTexture));
             if (c is Behaviour b && !b.enabled) s.Append(" (disabled)");
             if (c is MonoBehaviour)
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
