@@ -29,8 +29,8 @@ public static class CityScene
         gc.helper = new Material("Helper");
         gc.highlightAnimatorController = new RuntimeAnimatorController("Highlight");
 
-        gc.playerMoney = main.AddComponent<PlayerMoney2>();
-        gc.playerMoney.textMoney = Make.Text("Money", canvas);
+        gc.playerMoney = Make.Text("Money", canvas).gameObject.AddComponent<PlayerMoney2>();
+        gc.playerMoney.textMoney = gc.playerMoney.GetComponent<Text>();
         gc.hunger = main.AddComponent<Health>();
         gc.keys = main.AddComponent<Keys>();
         gc.keys.keys = new GameObject[0];

@@ -54,10 +54,7 @@ public static class Commands
             MethodInfo m = go.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == 1);
             Type t = m == null ? typeof(string) : m.GetParameters()[0].ParameterType;
-            object v = t.IsEnum ? Enum.Parse(t, arg) : Convert.ChangeType(arg, t, Inv);
-            // A button calls one script's method; SendMessage would call every script's of that name (MAIN has two AddMoney).
-            if (m != null) ((MonoBehaviour)go.GetComponent(m.ReflectedType)).StartCoroutine(method, v);
-            else go.SendMessage(method, v);
+            go.SendMessage(method, t.IsEnum ? Enum.Parse(t, arg) : Convert.ChangeType(arg, t, Inv));
         }
         Host.Frame();
     }
