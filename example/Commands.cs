@@ -82,6 +82,7 @@ public static class Commands
             if (c is Transform) continue;
             s.Append("  " + c.GetType().Name);
             if (c is Text text) s.Append(" \"" + text.text + "\" " + Value(text.color));
+            if (c is AudioSource audio) s.Append(" clip " + Value(audio.clip) + " volume " + Value(audio.volume) + (audio.isPlaying ? " playing" : ""));
             if (c is Image image) s.Append(" sprite " + Value(image.sprite) + " " + Value(image.color));
             if (c is Toggle toggle) s.Append(" isOn " + toggle.isOn);
             if (c is Animator anim) s.Append(" " + anim.State());

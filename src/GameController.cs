@@ -161,7 +161,7 @@ public class GameController : MonoBehaviour {
 			}else if(500 <= rewardForCheckpoint && rewardForCheckpoint < 1250) {
 				rewardForCheckpoint += 125;
 			}else if(1250 <= rewardForCheckpoint && rewardForCheckpoint < 2500) {
-				rewardForCheckpoint += 250;
+				rewardForCheckpoint = Mathf.Min(rewardForCheckpoint + 250, 2500);
 			}else if(2500 <= rewardForCheckpoint) {
 				rewardForCheckpoint = 2500;
 			}
