@@ -25,8 +25,7 @@ public static class RaceScene
 
         gc.startPoint = Make.Obj("StartPoint").transform;
         GameObject car = Car("Car1");
-        gc.cars = new[] { car, Car("Car2") };
-        Make.Box(Make.Obj("CarDoor", car.transform, -2, 0, 0), 1, 2, 1, true).gameObject.AddComponent<CarEntrance>();
+        gc.cars = new[] { car, Car("Car2"), Car("Car3") };
         gc.driverFrontPos = Make.Obj("DriverFrontPos", car.transform, 0, 1, 2.5f);
         Lights2(car.AddComponent<CarLights2>(), car.transform, gui.carBtnsGui.transform);
         Lights(Make.Obj("Lights", car.transform).AddComponent<CarLights>(), gui.carBtnsGui.transform);
@@ -138,6 +137,7 @@ public static class RaceScene
         Make.Box(car, 2, 1.5f, 4);
         car.AddComponent<RCC_CarControllerV3>();
         car.AddComponent<CarBounce>();
+        Make.Box(Make.Obj("CarDoor", car.transform, -2, 0, 0), 1, 2, 1, true).gameObject.AddComponent<CarEntrance>();
         return car;
     }
 

@@ -60,7 +60,7 @@ public class DailyBonus : MonoBehaviour
         }
 		
 		//если сегодняший день позже запуска в памяти, то можно подарок выводить
-		if (DateTime.Compare(lastDatePlay, currentDate) <= 0)
+		if (DateTime.Compare(lastDatePlay, currentDate) < 0)
 		{
 			//проверяем на кол-во дней
 			TimeSpan ts = currentDate - lastDatePlay;

@@ -70,6 +70,9 @@ public class GarageTests
         Assert.True(On("Car1") && !On("Car0") && On("SelectLbl"));
         Tap("MAIN OnBtnPrev");
         Assert.True(On("Car0") && On("SelectBtn") && !On("SelectLbl"));
+        Play.Do("load race", "click MAIN OnBtnSelectControl 0", "axis Vertical 1", "wait 1");
+        Assert.True(On("Car2") && !On("Car1"));
+        Assert.True(Play.Obj("Car2").transform.position.z > 5);
     }
 
     [Fact]
