@@ -77,11 +77,14 @@ public static class Commands
         s.Append(go.name + (go.activeInHierarchy ? " active" : go.activeSelf ? " active (parent inactive)" : " inactive"))
             .Append(string.Format(Inv, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z))
             .Append(go.tag != "Untagged" ? " tag " + go.tag : "").Append('\n');
+        Vector3 r = go.transform.rotation.eulerAngles;
+        if (r != Vector3.zero) s.Append(string.Format(Inv, "  turned ({0:0.#}, {1:0.#}, {2:0.#})\n", r.x, r.y, r.z));
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform) continue;
             s.Append("  " + c.GetType().Name);
             if (c is Text text) s.Append(" \"" + text.text + "\" " + Value(text.color));
+            if (c is SpriteRenderer sr) s.Append(" " + Value(sr.color));
             if (c is Image image) s.Append(" sprite " + Value(image.sprite) + " " + Value(image.color));
             if (c is Toggle toggle) s.Append(" isOn " + toggle.isOn);
             if (c is Animator anim) s.Append(" " + anim.State());

@@ -69,6 +69,7 @@ public class LiftController : MonoBehaviour
     {        
         moved = true;
         closed = true;
+        StopCoroutine("CloseDoorsCoroutine");
         if (floorStart != floor)
         {            
             floorStart = floor;
