@@ -123,6 +123,7 @@ namespace UnityEngine
             UnityEngine.Random.InitState(0);
             NetworkReachable = false;
             AdsReady = true;
+            AudioListener.pause = false;
         }
 
         static List<MonoBehaviour> Scripts() { return objects.SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToList(); }
