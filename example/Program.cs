@@ -14,8 +14,14 @@ public static class Program
         {
             if (line.Trim().Length == 0) continue;
             Console.WriteLine("> " + line);
-            string output = Commands.Run(line);
-            if (output.Length > 0) Console.Write(output);
+            try
+            {
+                Console.Write(Commands.Run(line));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
         }
     }
 }
