@@ -24,7 +24,6 @@ namespace UnityEngine.AI
         bool hasPath;
         Vector3 target;
 
-        public Vector3 destination { get { return target; } set { SetDestination(value); } }
         public bool pathPending => false;
         public float remainingDistance => ToGo.magnitude;
         public Vector3 desiredVelocity => ToGo.magnitude > stoppingDistance ? ToGo.normalized * speed : Vector3.zero;

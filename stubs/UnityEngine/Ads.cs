@@ -12,7 +12,6 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static void Initialize(string gameId, bool testMode) { }
         public static bool IsReady(string placementId = null) => Host.AdsReady;
 
         public static void Show(string placementId = null, ShowOptions showOptions = null)

@@ -28,7 +28,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { parameters = parameters.SetItem(name, true); }
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public bool GetTrigger(string name) => GetBool(name);
         public string State() => string.Join(" ", parameters.Select(p => p.Key + "=" + p.Value));
     }
 }

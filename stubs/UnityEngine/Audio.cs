@@ -25,7 +25,6 @@ namespace UnityEngine
             end = Time.time + clip.length;
         }
 
-        public void Stop() { playing = false; }
     }
 
     public class AudioListener : Behaviour

@@ -4,7 +4,6 @@ namespace UnityEngine
     public class WWW
     {
         public string error { get; }
-        public bool isDone => true;
 
         public WWW(string url) { error = Host.NetworkReachable ? null : "no network"; }
     }
