@@ -123,7 +123,7 @@ public class CityLifeTests
         Assert.Equal("500", Money);
         Host.AdsReady = true;
 
-        AdsManager.Instance.ShowAds(AdLocation.ToiletRoom);
+        Play.Do("move Player -50 0 -8", "move Player -50 0 30", "move Player -50 0 20");
         Assert.Equal(1, Count("ad: video"));
         Play.Do("click DialogShop SetActive true", "click MAIN NoAds", "click MAIN AddMoney 5000", "wait 1.9");
         Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
@@ -131,7 +131,7 @@ public class CityLifeTests
         Assert.True(On("DialogShop"));
         Play.Do("wait 0.1");
         Assert.False(On("DialogShop"));
-        AdsManager.Instance.ShowAds(AdLocation.ToiletRoom);
+        Play.Do("move Player -50 0 30");
         Assert.Equal(1, Count("ad: video"));
 
         Play.Do("click DialogShop SetActive true", "click MAIN AddMoney 5000");
