@@ -72,6 +72,9 @@ public class City2Tests
         Play.Scene("city");
         Play.Do("move Player -50 0 27");
         Play.Use("LiftCall1");
+        Play.Do("move Player -50 3 27");
+        Play.Use("LiftCall2");
+        Play.Do("move Player -50 0 27");
         Assert.Equal(1, Count("sound: LiftMove"));
         Play.Do("wait 2");
         Assert.Equal(1, Door("FloorDoorL1"));
@@ -175,6 +178,23 @@ public class City2Tests
         Assert.False(car.gameObject.activeSelf);
         Assert.Contains(car.gameObject, ai.availableVehicleList);
         Assert.True(car.transform.position.magnitude > 200);
+    }
+
+    [Fact]
+    public void C16_ClearSpaceAndDistance()
+    {
+        Play.Scene("city");
+        Play.Get<CreateAI>("AISpawner").maxDistanceHuman = 20;
+        Play.Do("move Player -110 0 0", "wait 2");
+        Assert.DoesNotContain(Host.AllObjects(), g => g.CompareTag("Human") && g.activeInHierarchy);
+        TrafficCar car = Object.FindObjectOfType<TrafficCar>();
+        Assert.True((car.transform.position - Pos("Player")).magnitude > 100);
+
+        Play.Scene("city");
+        var ai = Play.Get<CreateAI>("AISpawner");
+        (ai.minDistanceVehicle, ai.maxDistanceVehicle) = (10, 30);
+        Play.Do("move Player -110 0 25", "wait 6");
+        Assert.Null(Object.FindObjectOfType<TrafficCar>());
     }
 
     [Fact]

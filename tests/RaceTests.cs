@@ -328,6 +328,8 @@ public class RaceTests
         Assert.Equal("LightOff", Lamp("LampBL"));
         Assert.Equal("LightOnTurn", Lamp("LampBR"));
         Assert.Equal(0.4f, Play.Get<Image>("BtnHazard").color.a);
+        Play.Do("click Lights OnRightLight", "wait 0.6");
+        Assert.Equal("LightOff", Lamp("LampBR"));
 
         Play.Do("click Lights FrontLight", "click Lights StopMove true", "click Lights RearMove true", "click Lights Horn");
         Assert.True(On("Spot1") && On("Spot2"));
