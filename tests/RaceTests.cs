@@ -363,6 +363,8 @@ public class RaceTests
         Play.Do("click Car1 OnLeftLight", "wait 0.2");
         Assert.True(On("BlinkFL"));
         Assert.False(On("BlinkFR"));
+        Play.Do("click Interactive EmergencLightOn", "wait 0.2");
+        Assert.True(On("BlinkFL") && On("BlinkFR"));
     }
 
     [Fact]
