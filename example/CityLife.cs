@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 // The city scene's life part: hunger bar, hidden money, quests, the ATM and shop, the daily gift, small things to use.
 public static class CityLife
@@ -16,7 +15,6 @@ public static class CityLife
 
         Make.Image("NoAdsBtn", gc.dialogShop.transform);
         Make.Image("AddMoneyBtn", gc.dialogShop.transform);
-        if (gc.achives == null) gc.achives = Achives(canvas);
 
         Transform world = Make.Obj("Life", null, 0, 0, -10).transform;
         Make.Item<ATM>("ATM", world, 2, 1, 0);
@@ -60,20 +58,5 @@ public static class CityLife
         money.amount = amount;
         money.num = num;
         return money.gameObject;
-    }
-
-    static Achives Achives(Transform canvas)
-    {
-        var achives = Make.Obj("Achives", canvas).AddComponent<Achives>();
-        achives.ringClip = Make.Clip("AchiveRing", 1f);
-        achives.bigFrame = Make.Off(Make.Image("AchiveBig", achives.transform).gameObject).GetComponent<Image>();
-        achives.pics = new Sprite[5];
-        achives.smallFrames = new Image[5];
-        for (int i = 0; i < 5; i++)
-        {
-            achives.pics[i] = new Sprite(((AchiveType)(i + 1)).ToString());
-            achives.smallFrames[i] = Make.Image("AchiveSmall" + i, achives.transform);
-        }
-        return achives;
     }
 }
