@@ -10,7 +10,6 @@ public class City2Tests
     static bool On(string name) { return Play.Obj(name).activeInHierarchy; }
     static Vector3 Pos(string name) { return Play.Obj(name).transform.position; }
     static int Door(string name) { return Play.Get<Animator>(name).GetInteger("speed"); }
-    static int Count(string line) { return Host.Lines.Count(l => l == line); }
     static bool Anim(string name, string param) { return Play.Get<Animator>(name).GetBool(param); }
 
     static void Quests(params int[] states)
@@ -75,14 +74,14 @@ public class City2Tests
         Play.Do("move Player -50 3 27");
         Play.Use("LiftCall2");
         Play.Do("move Player -50 0 27");
-        Assert.Equal(1, Count("sound: LiftMove"));
+        Assert.Equal(1, Play.Count("sound: LiftMove"));
         Play.Do("wait 2");
         Assert.Equal(1, Door("FloorDoorL1"));
         Assert.Equal(0, Door("CabinDoorL"));
         Play.Do("wait 0.4");
         Assert.Equal(1, Door("CabinDoorR"));
         Play.Use("LiftCall1");
-        Assert.Equal(1, Count("sound: LiftDoors"));
+        Assert.Equal(1, Play.Count("sound: LiftDoors"));
         Play.Do("wait 3");
         Assert.Equal(-1, Door("CabinDoorL"));
         Assert.Equal(1, Door("FloorDoorR1"));
@@ -99,11 +98,11 @@ public class City2Tests
         Play.Use("LiftGo3");
         Play.Do("move Player -50 6 30");
         Play.Use("LiftGo2");
-        Assert.Equal(2, Count("analytics: Press Lift Button Inside"));
+        Assert.Equal(2, Play.Count("analytics: Press Lift Button Inside"));
         Play.Do("wait 2.5");
         Assert.Equal(6, Pos("Cabin").y);
         Assert.Equal(1, Door("FloorDoorL3"));
-        Assert.Equal(2, Count("sound: LiftMove"));
+        Assert.Equal(2, Play.Count("sound: LiftMove"));
         Play.Do("move Player -50 6 27", "wait 1.9");
         Assert.Equal(1, Door("CabinDoorL"));
         Play.Do("wait 0.5");
@@ -156,7 +155,7 @@ public class City2Tests
         Quaternion wheel = car.wheels[0].localRotation;
         Play.Do("move Player -110 0 12", "wait 3");
         Assert.NotEqual(wheel, car.wheels[0].localRotation);
-        Assert.Equal(1, Count("sound: Horn"));
+        Assert.Equal(1, Play.Count("sound: Horn"));
         float z = car.transform.position.z;
         Play.Do("wait 1");
         Assert.Equal(z, car.transform.position.z);
@@ -166,7 +165,7 @@ public class City2Tests
         z = car.transform.position.z;
         Play.Do("wait 1");
         Assert.Equal(z, car.transform.position.z);
-        Assert.Equal(1, Count("sound: Horn"));
+        Assert.Equal(1, Play.Count("sound: Horn"));
         Play.Do("wait 20");
         TrafficCar behind = Object.FindObjectsOfType<TrafficCar>().OrderBy(c => (c.transform.position - car.transform.position).magnitude).ElementAt(1);
         Assert.Equal(-110, behind.transform.position.x, 2);
@@ -245,9 +244,9 @@ public class City2Tests
         seen.SendMessage("OnBecameVisible");
         Assert.True(seen.enabled);
         Play.Do("move Player -20 0 70", "move Player -20 0 80", "move Player -20 0 70");
-        Assert.Equal(1, Count("analytics: Enter Yard"));
+        Assert.Equal(1, Play.Count("analytics: Enter Yard"));
         Play.Do("key R");
-        Assert.Equal(2, Count("scene: city"));
+        Assert.Equal(2, Play.Count("scene: city"));
         Play.Do("key Escape");
         Assert.True(Play.Logged("scene: ads"));
     }
@@ -261,11 +260,11 @@ public class City2Tests
             CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
             Play.Scene("city");
             Play.Do("wait 0.3");
-            Assert.Equal("Привет", Play.Get<Text>("TranslateText").text);
+            Assert.Equal("Привет", Play.Text("TranslateText"));
             CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
             Play.Scene("city");
             Play.Do("wait 0.3");
-            Assert.Equal("Hello", Play.Get<Text>("TranslateText").text);
+            Assert.Equal("Hello", Play.Text("TranslateText"));
         }
         finally { CultureInfo.CurrentUICulture = culture; }
         var sprite = Play.Get<SpriteRenderer>("FadeSprite");

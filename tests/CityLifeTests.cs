@@ -7,9 +7,7 @@ using Xunit;
 public class CityLifeTests
 {
     static GameController2 Gc => Play.Get<GameController2>("MAIN");
-    static string Money => Play.Get<Text>("Money").text;
     static bool On(string name) => Play.Obj(name).activeSelf;
-    static int Count(string line) => Host.Lines.Count(l => l == line);
 
     static void UseAt(string target, float x)
     {
@@ -43,7 +41,7 @@ public class CityLifeTests
         Assert.Equal(0f, fill.anchorMax.x);
         Assert.Equal(Color.red, image.color);
         Play.Do("wait 1");
-        Assert.Equal(1, Count("analytics: Hunger = 0"));
+        Assert.Equal(1, Play.Count("analytics: Hunger = 0"));
     }
 
     [Fact]
@@ -53,12 +51,12 @@ public class CityLifeTests
         Play.Do("wait 0.1");
         Assert.False(On("ExtraMoney"));
         UseAt("Money0", 6);
-        Assert.Equal("100", Money);
+        Assert.Equal("100", Play.Text("Money"));
         Assert.False(On("Money0"));
         Assert.False(On("ExtraMoney"));
 
         Reload();
-        Assert.Equal("100", Money);
+        Assert.Equal("100", Play.Text("Money"));
         Assert.False(On("Money0"));
         Assert.True(On("ExtraMoney"));
 
@@ -117,25 +115,25 @@ public class CityLifeTests
         UseAt("ATM", 2);
         Assert.True(On("DialogShowAds"));
         Play.Do("click MAIN ShowAdsReward");
-        Assert.Equal("500", Money);
+        Assert.Equal("500", Play.Text("Money"));
         Host.AdsReady = false;
         Play.Do("click MAIN ShowAdsReward");
-        Assert.Equal("500", Money);
+        Assert.Equal("500", Play.Text("Money"));
         Host.AdsReady = true;
 
         Play.Do("move Player -50 0 -8", "move Player -50 0 30", "move Player -50 0 20");
-        Assert.Equal(1, Count("ad: video"));
+        Assert.Equal(1, Play.Count("ad: video"));
         Play.Do("click DialogShop SetActive true", "click MAIN NoAds", "click MAIN AddMoney 5000", "wait 1.9");
         Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
-        Assert.Equal("500", Money);
+        Assert.Equal("500", Play.Text("Money"));
         Assert.True(On("DialogShop"));
         Play.Do("wait 0.1");
         Assert.False(On("DialogShop"));
         Play.Do("move Player -50 0 30");
-        Assert.Equal(1, Count("ad: video"));
+        Assert.Equal(1, Play.Count("ad: video"));
 
         Play.Do("click DialogShop SetActive true", "click MAIN AddMoney 5000");
-        Assert.Equal("5500", Money);
+        Assert.Equal("5500", Play.Text("Money"));
         Assert.Equal(5500, PlayerPrefs.GetInt("Money"));
         Play.Do("wait 2");
         Assert.False(On("DialogShop"));
@@ -205,6 +203,6 @@ public class CityLifeTests
         Assert.Equal("Toilet", achives.smallFrames[4].sprite.name);
         Play.Do("wait 3", "click MAIN EnterVehicleMobile", "wait 3.1");
         Assert.False(achives.bigFrame.gameObject.activeSelf);
-        Assert.Equal(1, Count("analytics: Get Achive Toilet"));
+        Assert.Equal(1, Play.Count("analytics: Get Achive Toilet"));
     }
 }

@@ -20,8 +20,6 @@ public class GarageTests
 
     static bool On(string name) { return Play.Obj(name).activeInHierarchy; }
 
-    static string Text(string name) { return Play.Get<Text>(name).text; }
-
     static Material Mat(string name) { return Play.Get<Renderer>(name).sharedMaterial; }
 
     static float Y(string name) { return Play.Obj(name).transform.position.y; }
@@ -33,12 +31,12 @@ public class GarageTests
         Assert.True(On("Car0") && On("SelectLbl") && !On("SelectBtn") && !On("LockIcon") && !On("BuyBtn"));
         Tap("MAIN OnBtnPrev");
         Assert.True(On("Car2") && !On("Car0"));
-        Assert.Equal("price : 12000", Text("PriceLbl"));
+        Assert.Equal("price : 12000", Play.Text("PriceLbl"));
         Assert.True(On("PriceLbl") && On("BuyBtn") && On("LockIcon") && !On("SelectBtn") && !On("SelectLbl"));
         Tap("MAIN OnBtnNext");
         Assert.True(On("Car0") && !On("Car2"));
         Tap("MAIN OnBtnNext");
-        Assert.Equal("price : 5000", Text("PriceLbl"));
+        Assert.Equal("price : 5000", Play.Text("PriceLbl"));
         Assert.DoesNotContain(Host.Lines, l => l.StartsWith("error"));
     }
 
@@ -49,12 +47,12 @@ public class GarageTests
         Tap("MAIN OnBtnNext", "MAIN OnBtnBuy");
         Assert.True(On("DialogBuying"));
         Tap("MAIN PlayerBuyCar", "DialogBuying SetActive");
-        Assert.Equal("1000", Text("Money"));
+        Assert.Equal("1000", Play.Text("Money"));
         Assert.True(On("SelectBtn") && !On("LockIcon") && !On("BuyBtn"));
         Play.Do("load garage", "wait 0.1");
         Tap("MAIN OnBtnNext");
         Assert.True(On("Car1") && On("SelectBtn") && !On("LockIcon"));
-        Assert.Equal("1000", Text("Money"));
+        Assert.Equal("1000", Play.Text("Money"));
         Tap("MAIN OnBtnNext", "MAIN OnBtnBuy");
         Assert.True(On("DialogNoMoney") && !On("DialogBuying") && On("LockIcon"));
     }
@@ -83,7 +81,7 @@ public class GarageTests
         Assert.True(On("DialogFreeCoins"));
         Tap("MAIN OnBtnShowRewardedVideo");
         Assert.True(Play.Logged("ad: rewardedVideo"));
-        Assert.Equal("1050", Text("Money"));
+        Assert.Equal("1050", Play.Text("Money"));
         Assert.Equal(1050, PlayerPrefs.GetInt("Money"));
     }
 

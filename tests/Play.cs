@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +33,16 @@ public static class Play
     public static T Get<T>(string name) where T : Component
     {
         return Host.FindAny(name).GetComponent<T>();
+    }
+
+    public static string Text(string name)
+    {
+        return Host.FindAny(name).GetComponent<Text>().text;
+    }
+
+    public static int Count(string line)
+    {
+        return Host.Lines.Count(l => l == line);
     }
 
     public static bool Logged(string line)

@@ -5,7 +5,6 @@ using Xunit;
 
 public class RaceTests
 {
-    static string Txt(string name) { return Play.Get<Text>(name).text; }
     static bool On(string name) { return Play.Obj(name).activeInHierarchy; }
     static bool Driving() { return Play.Get<RCC_CarControllerV3>("Car1").enabled; }
     static string Lamp(string name) { return Play.Get<Renderer>(name).sharedMaterial.name; }
@@ -25,16 +24,16 @@ public class RaceTests
         Assert.False(On("SelectControl"));
         Assert.True(On("Control2"));
         Assert.False(On("Control1") || On("Control3"));
-        Assert.Equal("GO", Txt("MessagesGUI/ExpandingMessage(Clone)"));
+        Assert.Equal("GO", Play.Text("MessagesGUI/ExpandingMessage(Clone)"));
         Play.Do("wait 1");
-        Assert.Equal("0:59", Txt("Time"));
+        Assert.Equal("0:59", Play.Text("Time"));
 
         Race();
         Play.Get<GameController>("MAIN").isFreeRide = true;
         Play.Do("click MAIN OnBtnSelectControl 0", "wait 1");
         Assert.True(On("Control1"));
         Assert.Null(Play.Obj("ExpandingMessage(Clone)"));
-        Assert.Equal("1:00", Txt("Time"));
+        Assert.Equal("1:00", Play.Text("Time"));
     }
 
     [Fact]
@@ -45,14 +44,14 @@ public class RaceTests
         Assert.False(On("Level1Cp1"));
         Assert.True(On("Level1Cp2"));
         Assert.False(On("Level1Cp3"));
-        Assert.Equal("200", Txt("Money"));
-        Assert.Equal("1", Txt("CpCounter"));
-        Assert.Equal("+200", Txt("MessagesGUI/FloatingMessage(Clone)"));
-        Assert.Equal("1:15", Txt("Time"));
+        Assert.Equal("200", Play.Text("Money"));
+        Assert.Equal("1", Play.Text("CpCounter"));
+        Assert.Equal("+200", Play.Text("MessagesGUI/FloatingMessage(Clone)"));
+        Assert.Equal("1:15", Play.Text("Time"));
         Play.Do("move Car1 0 0 40", "move Car1 0 0 60");
-        Assert.Equal("3", Txt("CpCounter"));
-        Assert.Equal("YOU WIN", Txt("Message"));
-        Assert.Equal("1600", Txt("Money"));
+        Assert.Equal("3", Play.Text("CpCounter"));
+        Assert.Equal("YOU WIN", Play.Text("Message"));
+        Assert.Equal("1600", Play.Text("Money"));
         Assert.Equal(1, PlayerPrefs.GetInt("raceComplete"));
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
         Assert.InRange(PlayerPrefs.GetFloat("raceTime"), 85f, 90f);
@@ -70,7 +69,7 @@ public class RaceTests
         Assert.False(On("Level1"));
         Assert.True(On("Level2Cp1"));
         Play.Do("move Car1 -15 0 20", "move Car1 -15 0 40", "move Car1 -15 0 60");
-        Assert.Equal("YOU WIN", Txt("Message"));
+        Assert.Equal("YOU WIN", Play.Text("Message"));
         Assert.Equal(0, PlayerPrefs.GetInt("CurrentLevel"));
     }
 
@@ -79,7 +78,7 @@ public class RaceTests
     {
         Race();
         Play.Do("click MAIN CheckpointTriggered 1");
-        Assert.Equal("0", Txt("Money"));
+        Assert.Equal("0", Play.Text("Money"));
         Play.Do("click MAIN OnBtnSelectControl 0");
         int[] steps = { 200, 400, 800, 925, 1050, 1175, 1300, 1550, 1800, 2050, 2300, 2500, 2500 };
         int total = 0;
@@ -87,7 +86,7 @@ public class RaceTests
         {
             Play.Do("click MAIN CheckpointTriggered 1");
             total += step;
-            Assert.Equal(total.ToString(), Txt("Money"));
+            Assert.Equal(total.ToString(), Play.Text("Money"));
         }
     }
 
@@ -96,16 +95,16 @@ public class RaceTests
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "wait 60.2");
-        Assert.Equal("0:00", Txt("Time"));
-        Assert.Equal("YOU LOSE", Txt("Message"));
+        Assert.Equal("0:00", Play.Text("Time"));
+        Assert.Equal("YOU LOSE", Play.Text("Message"));
         Assert.False(On("GameOver"));
         Play.Do("wait 2");
         Assert.True(On("GameOver"));
         Assert.True(On("RestartBtn"));
 
         Play.Do("move Car1 0 0 20", "move Car1 0 0 40", "move Car1 0 0 60");
-        Assert.Equal("0", Txt("Money"));
-        Assert.Equal("YOU LOSE", Txt("Message"));
+        Assert.Equal("0", Play.Text("Money"));
+        Assert.Equal("YOU LOSE", Play.Text("Message"));
         Assert.False(PlayerPrefs.HasKey("CurrentLevel") || PlayerPrefs.HasKey("raceComplete"));
     }
 
@@ -118,7 +117,7 @@ public class RaceTests
         Assert.False(On("HUD") || On("Controls") || On("Control1") || On("MessagesGUI"));
         Assert.True(Time.timeScale < 1e-6f && AudioListener.pause);
         Play.Do("wait 5");
-        Assert.Equal("1:00", Txt("Time"));
+        Assert.Equal("1:00", Play.Text("Time"));
         Play.Do("key Escape");
         Assert.False(On("Pause"));
         Assert.True(On("HUD") && On("Control1"));
@@ -171,7 +170,7 @@ public class RaceTests
         Assert.True(On("CarServiceGui"));
         Assert.True(Play.Get<Animator>("Serviceman").GetBool("StartAngry"));
         Play.Do("key B");
-        Assert.Equal("100", Txt("Money"));
+        Assert.Equal("100", Play.Text("Money"));
         Play.Do("wait 0.24");
         Assert.True(Play.Obj("Car1").transform.position.y > 0.25f);
         Play.Do("wait 0.5");
@@ -186,10 +185,10 @@ public class RaceTests
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "move Car1 30 0 0", "key B", "wait 0.24");
-        Assert.Equal("0", Txt("Money"));
+        Assert.Equal("0", Play.Text("Money"));
         Assert.Equal(0f, Play.Obj("Car1").transform.position.y);
         Assert.True(On("Message"));
-        Assert.Equal("NO MONEY", Txt("Message"));
+        Assert.Equal("NO MONEY", Play.Text("Message"));
         Play.Do("wait 5");
         Assert.False(On("Message"));
         Play.Do("move Car1 30 0 -10");
@@ -205,11 +204,11 @@ public class RaceTests
         Play.Do("key Q", "key E");
         Assert.False(Driving());
         Play.Do("click MAIN PoliceTakedMoney 300");
-        Assert.Equal("200", Txt("Money"));
+        Assert.Equal("200", Play.Text("Money"));
         Assert.True(Driving());
 
         Play.Do("click MAIN PoliceStopedCar", "key Q", "click MAIN PoliceTakedMoney 300");
-        Assert.Equal("0", Txt("Money"));
+        Assert.Equal("0", Play.Text("Money"));
         Assert.Equal(0, PlayerPrefs.GetInt("Money"));
         Assert.False(Driving());
         Play.Do("key E");
@@ -237,7 +236,7 @@ public class RaceTests
         Race();
         Play.Do("click MAIN ShowRewardedVideo");
         Assert.True(Play.Logged("ad: rewardedVideo"));
-        Assert.Equal("500", Txt("Money"));
+        Assert.Equal("500", Play.Text("Money"));
 
         Host.AdsReady = false;
         Play.Do("click MAIN ShowRewardedVideo");
@@ -247,7 +246,7 @@ public class RaceTests
         Play.Do("click NoConnectionDialog SetActive", "click MAIN ShowRewardedVideo");
         Assert.True(On("NoVideoDialog"));
         Assert.False(On("NoConnectionDialog"));
-        Assert.Equal("500", Txt("Money"));
+        Assert.Equal("500", Play.Text("Money"));
     }
 
     [Fact]
@@ -255,10 +254,10 @@ public class RaceTests
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "move Car1 30 0 0", "key Q", "move Player 28 0 -3", "touch 0 0");
-        Assert.Equal("0", Txt("Money"));
+        Assert.Equal("0", Play.Text("Money"));
         Play.Do("move Player 28 0 0", "touch 0 0");
         Assert.True(Play.Logged("ad: rewardedVideo"));
-        Assert.Equal("500", Txt("Money"));
+        Assert.Equal("500", Play.Text("Money"));
     }
 
     [Fact]
@@ -273,15 +272,15 @@ public class RaceTests
         Play.Do("click DailyBonus OnBtnGift");
         Assert.Equal("MoneyPic", Play.Get<Image>("DailyBonusBtn").sprite.name);
         Assert.True(On("DailyBonusAmount"));
-        Assert.Equal("1000", Txt("DailyBonusAmount"));
+        Assert.Equal("1000", Play.Text("DailyBonusAmount"));
         Play.Do("wait 1.8");
-        Assert.Equal("0", Txt("Money"));
+        Assert.Equal("0", Play.Text("Money"));
         Play.Do("wait 0.2");
-        Assert.Equal("1000", Txt("Money"));
+        Assert.Equal("1000", Play.Text("Money"));
         Assert.False(On("DailyBonusDialog"));
         Assert.Equal(Vector3.one, btn.localScale);
         Play.Do("click DailyBonus OnBtnGift", "wait 2");
-        Assert.Equal("1000", Txt("Money"));
+        Assert.Equal("1000", Play.Text("Money"));
     }
 
     [Fact]
@@ -304,7 +303,7 @@ public class RaceTests
         Assert.True(On("DailyBonusDialog"));
         Assert.InRange((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("LastPlayTime"))).TotalMinutes, 0, 1);
         Play.Do("click DailyBonus OnBtnGift", "wait 2");
-        Assert.Equal("500", Txt("Money"));
+        Assert.Equal("500", Play.Text("Money"));
     }
 
     [Fact]
@@ -396,21 +395,21 @@ public class RaceTests
     {
         Race();
         Play.Do("wait 0.1");
-        Assert.Equal("0", Txt("Money"));
-        Assert.Equal("1:00", Txt("Time"));
-        Assert.Equal("0", Txt("CpCounter"));
+        Assert.Equal("0", Play.Text("Money"));
+        Assert.Equal("1:00", Play.Text("Time"));
+        Assert.Equal("0", Play.Text("CpCounter"));
         Play.Do("click MAIN ShowFloatingMessage +5", "wait 0.5");
         Assert.True(Play.Obj("FloatingMessage(Clone)").transform.localPosition.y > 40);
         Play.Do("wait 1.6");
         Assert.Null(Play.Obj("FloatingMessage(Clone)"));
         Play.Do("click MAIN PlayerReward BONUS");
-        Assert.Equal("BONUS", Txt("Message"));
+        Assert.Equal("BONUS", Play.Text("Message"));
         Play.Do("wait 2.4");
         Assert.True(On("Message"));
         Play.Do("wait 0.2");
         Assert.False(On("Message"));
         Play.Do("click MAIN GameOver");
         Assert.True(On("GameOver"));
-        Assert.Equal("YOU LOSE", Txt("Message"));
+        Assert.Equal("YOU LOSE", Play.Text("Message"));
     }
 }
