@@ -18,7 +18,7 @@ public static class Commands
         if (a.Length == 0 || a[0].StartsWith("#")) return "";
         switch (a[0])
         {
-            case "load": Host.Load(a[1]); break;
+            case "load": Host.Load(a[1]); Host.Wait(0.04f); break; // its first frames: the Starts, and what they put off a frame
             case "wait": Host.Wait(F(a[1])); break;
             case "key":
                 KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
@@ -27,10 +27,13 @@ public static class Commands
             case "axis": Input.SetAxis(a[1], F(a[2])); break;
             case "touch": Input.BeginTouch(new Vector2(F(a[1]), F(a[2]))); Host.Frame(); Input.EndTouch(); Host.Frame(); break;
             case "click": Click(Get(a[1]), a[2], a.Length > 3 ? string.Join(" ", a.Skip(3)) : null); break;
+            case "set": Set(Get(a[1]), a[2]); break;
+            case "ads": Host.AdsReady = a[1] == "on"; break;
+            case "network": Host.NetworkReachable = a[1] == "on"; break;
             case "move": Move(Get(a[1]).transform, new Vector3(F(a[2]), F(a[3]), F(a[4]))); break;
             case "face": Get(a[1]).transform.LookAt(Get(a[2]).transform.position); Host.Frame(); break;
             case "show": return Show(Get(a[1]));
-            case "prefs": return string.Concat(PlayerPrefs.All.Select(p => p.Key + " = " + p.Value + "\n"));
+            case "prefs": return string.Concat(PlayerPrefs.All.Select(p => p.Key + " = " + Value(p.Value) + "\n"));
             default: return "unknown command: " + a[0] + "\n";
         }
         return "";
@@ -56,6 +59,14 @@ public static class Commands
             Type t = m == null ? typeof(string) : m.GetParameters()[0].ParameterType;
             go.SendMessage(method, t.IsEnum ? Enum.Parse(t, arg) : Convert.ChangeType(arg, t, Inv));
         }
+        Host.Frame();
+    }
+
+    static void Set(GameObject go, string value)
+    {
+        Slider slider = go.GetComponent<Slider>();
+        if (slider) slider.value = F(value);
+        else go.GetComponent<Toggle>().isOn = bool.Parse(value);
         Host.Frame();
     }
 

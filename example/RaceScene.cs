@@ -4,7 +4,7 @@ using UnityEngine.UI;
 // The race scene: GameController's checkpoint race, the car service and the daily bonus, as Unity would load it from its file.
 public static class RaceScene
 {
-    public static void Build()
+    public static void Build(bool freeRide)
     {
         Random.InitState(2);
         Make.Obj("AdsManager").AddComponent<AdsManager>();
@@ -20,15 +20,15 @@ public static class RaceScene
         gc.rewardForWin = 1000;
         gc.rewardForAds = 500;
         gc.levelsCount = 2;
+        gc.isFreeRide = freeRide;
         Gui(gui);
+        gui.hudRace.SetActive(!freeRide);
+        gui.hudFreeRide.SetActive(freeRide);
         money.textMoney = gui.money.GetComponent<Text>();
 
         gc.startPoint = Make.Obj("StartPoint").transform;
-        GameObject car = Car("Car1");
-        gc.cars = new[] { car, Car("Car2"), Car("Car3") };
-        gc.driverFrontPos = Make.Obj("DriverFrontPos", car.transform, 0, 1, 2.5f);
-        Lights2(car.AddComponent<CarLights2>(), car.transform, gui.carBtnsGui.transform);
-        Lights(Make.Obj("Lights", car.transform).AddComponent<CarLights>(), gui.carBtnsGui.transform);
+        gc.cars = new[] { Car("Car1", gui), Car("Car2", gui), Car("Car3", gui) };
+        gc.driverFrontPos = Make.Obj("DriverFrontPos", gc.cars[0].transform, 0, 1, 2.5f);
         Make.Obj("Interactive").AddComponent<Interactive>();
 
         gc.playerFirstPerson = Make.Off(Make.Obj("Player"));
@@ -44,7 +44,7 @@ public static class RaceScene
         gc.cpController = Make.Obj("CpController").AddComponent<CpController>();
         gc.cpController.levels = new[] { Level("Level1", 0), Level("Level2", -15) };
 
-        Service(car, gui);
+        Service();
         gc.gasStation = Make.Obj("GasStation", null, -30, 0, 0).AddComponent<GasStation>();
         gc.gasStation.pistolHolder = Make.Obj("PistolHolder", gc.gasStation.transform, 0, 1, 0).transform;
         gc.gasStation.pistol = Make.Obj("Pistol", gc.gasStation.pistolHolder);
@@ -90,9 +90,9 @@ public static class RaceScene
         g.hudGUI = Make.Obj("HUD", canvas);
         Transform hud = g.hudGUI.transform;
         g.money = Make.Text("Money", hud).gameObject;
-        g.timer = Make.Text("Time", hud).gameObject;
-        g.cpCounter = Make.Text("CpCounter", hud).gameObject;
         g.hudRace = Make.Obj("HudRace", hud);
+        g.timer = Make.Text("Time", g.hudRace.transform).gameObject;
+        g.cpCounter = Make.Text("CpCounter", g.hudRace.transform).gameObject;
         g.hudFreeRide = Make.Off(Make.Obj("HudFreeRide", hud));
         g.messagesGUI = Make.Obj("MessagesGUI", canvas);
         g.messages = Make.Off(Make.Text("Message", g.messagesGUI.transform).gameObject);
@@ -130,7 +130,7 @@ public static class RaceScene
         return go;
     }
 
-    static GameObject Car(string name)
+    static GameObject Car(string name, GUIController gui)
     {
         GameObject car = Make.Obj(name);
         car.tag = "Player";
@@ -138,6 +138,8 @@ public static class RaceScene
         car.AddComponent<RCC_CarControllerV3>();
         car.AddComponent<CarBounce>();
         Make.Box(Make.Obj("CarDoor", car.transform, -2, 0, 0), 1, 2, 1, true).gameObject.AddComponent<CarEntrance>();
+        Lights2(car.AddComponent<CarLights2>(), car.transform, gui.carBtnsGui.transform);
+        Lights(Make.Obj("Lights", car.transform).AddComponent<CarLights>(), gui.carBtnsGui.transform);
         return car;
     }
 
@@ -156,7 +158,7 @@ public static class RaceScene
         return level;
     }
 
-    static void Service(GameObject car, GUIController gui)
+    static void Service()
     {
         var service = Make.Obj("CarService", null, 30, 0, 0).AddComponent<CarService>();
         Transform t = service.transform;
@@ -168,9 +170,7 @@ public static class RaceScene
         service.marketPlace = Make.Off(Make.Obj("MarketPlace", t));
         Make.Box(service.marketPlace, 4, 3, 4, true);
         service.marketPlace.AddComponent<MarketPlace>().curBuyBtnImage = new Sprite("Repair");
-        var repair = service.marketPlace.AddComponent<CarRepair>();
-        repair.price = 400;
-        repair.car = car;
+        service.marketPlace.AddComponent<CarRepair>().price = 400;
         GameObject tv = Make.Obj("TV", t, -2, 1.6f, 1.5f);
         tv.layer = 9;
         Make.Box(tv, 1, 1, 0.2f);
@@ -181,9 +181,9 @@ public static class RaceScene
         l.lights = new[] { Make.Off(Make.Obj("HeadL", car, -0.7f, 0.5f, 2)), Make.Off(Make.Obj("HeadR", car, 0.7f, 0.5f, 2)) };
         l.leftLights = new[] { Make.Off(Make.Obj("BlinkFL", car, -0.9f, 0.5f, 2)), Make.Off(Make.Obj("BlinkBL", car, -0.9f, 0.5f, -2)) };
         l.rightLights = new[] { Make.Off(Make.Obj("BlinkFR", car, 0.9f, 0.5f, 2)), Make.Off(Make.Obj("BlinkBR", car, 0.9f, 0.5f, -2)) };
-        l.btnFrontLight = Make.Image("BtnFront2", btns);
-        l.btnLeftBlink = Make.Image("BtnLeft2", btns);
-        l.btnRightBlink = Make.Image("BtnRight2", btns);
+        l.btnFrontLight = Btn("BtnFront2", btns);
+        l.btnLeftBlink = Btn("BtnLeft2", btns);
+        l.btnRightBlink = Btn("BtnRight2", btns);
         l.btnColorFrontLightOn = Color.yellow;
         l.btnColorFrontLightOff = Color.white;
         l.btnColorLeftBlinkOn = Color.green;
@@ -208,15 +208,21 @@ public static class RaceScene
         l.spotlight1 = Make.Off(Make.Obj("Spot1", t));
         l.spotlight2 = Make.Off(Make.Obj("Spot2", t));
         l.horn = Make.Clip("Horn", 1);
-        l.btnLeftLight = Make.Image("BtnLeft", btns);
-        l.btnRightLight = Make.Image("BtnRight", btns);
-        l.btnEmergencyLight = Make.Image("BtnHazard", btns);
-        l.btnFrontLight = Make.Image("BtnFront", btns);
+        l.btnLeftLight = Btn("BtnLeft", btns);
+        l.btnRightLight = Btn("BtnRight", btns);
+        l.btnEmergencyLight = Btn("BtnHazard", btns);
+        l.btnFrontLight = Btn("BtnFront", btns);
         l.leftLightColor = l.rightLightColor = Color.green;
         l.emergencyLightColor = Color.red;
         l.frontLightColor = Color.yellow;
         l.alphaBtnOff = 0.4f;
         l.alphaBtnOn = 1;
+    }
+
+    static Image Btn(string name, Transform btns)
+    {
+        Transform t = btns.Find(name);
+        return t ? t.GetComponent<Image>() : Make.Image(name, btns);
     }
 
     static GameObject Lamp(string name, Transform parent, Material m)

@@ -7,7 +7,8 @@ public static class Scenes
     {
         if (Host.Scenes.Count > 0) return;
         Host.Scenes.Add(("city", () => CityScene.Build()));
-        Host.Scenes.Add(("race", RaceScene.Build));
+        Host.Scenes.Add(("race", () => RaceScene.Build(false)));
+        Host.Scenes.Add(("freeride", () => RaceScene.Build(true)));
         Host.Scenes.Add(("garage", GarageScene.Build));
     }
 }

@@ -151,6 +151,7 @@ public class CarLights2 : MonoBehaviour
 
 	public void OnLeftLight()
 	{
+		bool on = leftLightOn && !emergencyLightOn;
 		OffLeftRightLight();
 		if (emergencyLightOn)//Если аварийка вкл.
 		{
@@ -160,12 +161,13 @@ public class CarLights2 : MonoBehaviour
 			leftLightOn = false;
 		}
 		rightLightOn = false;
-		leftLightOn = !leftLightOn;
+		leftLightOn = !on;
 		time = blinkDelay;
 	}
 
 	public void OnRightLight()
 	{
+		bool on = rightLightOn && !emergencyLightOn;
 		OffLeftRightLight();
 		if (emergencyLightOn)//Если аварийка вкл.
 		{
@@ -173,7 +175,7 @@ public class CarLights2 : MonoBehaviour
 			rightLightOn = false;
 		}
 		leftLightOn = false;
-		rightLightOn = !rightLightOn;
+		rightLightOn = !on;
 		time = blinkDelay;
 	}
 }

@@ -17,6 +17,7 @@ public class MarketPlace : MonoBehaviour {
 	}
 	
 	public void Buying() {
+		GetComponent<CarRepair>().car = GetGameController().GetPlayerCar().gameObject;
 		GetComponent<CarRepair>().Repair();
 	}
 	

@@ -16,6 +16,13 @@ public class RaceTests
         if (prefs.Length > 0) Play.Do("load race");
     }
 
+    static void RaceInCar2()
+    {
+        Play.Scene("race");
+        PlayerPrefs.SetInt("SelectedCarIndex", 1);
+        Play.Do("load race");
+    }
+
     [Fact]
     public void R1_Start()
     {
@@ -28,12 +35,11 @@ public class RaceTests
         Play.Do("wait 1");
         Assert.Equal("0:59", Play.Text("Time"));
 
-        Race();
-        Play.Get<GameController>("MAIN").isFreeRide = true;
-        Play.Do("click MAIN OnBtnSelectControl 0", "wait 1");
-        Assert.True(On("Control1"));
+        Play.Scene("freeride");
+        Play.Do("click MAIN OnBtnSelectControl 0", "wait 61");
+        Assert.True(On("Control1") && On("HudFreeRide"));
+        Assert.False(On("Time") || On("Message"));
         Assert.Null(Play.Obj("ExpandingMessage(Clone)"));
-        Assert.Equal("1:00", Play.Text("Time"));
     }
 
     [Fact]
@@ -162,8 +168,8 @@ public class RaceTests
     [Fact]
     public void R6_CarServiceAndRepair()
     {
-        Race();
-        Play.Do("click MAIN OnBtnSelectControl 0", "click MAIN ShowRewardedVideo", "move Car1 30 0 0");
+        RaceInCar2();
+        Play.Do("click MAIN OnBtnSelectControl 0", "click MAIN ShowRewardedVideo", "move Car2 30 0 0");
         Assert.True(On("MarketPlace") && On("BtnBuy"));
         Assert.Equal("Repair", Play.Get<Image>("BtnBuy").sprite.name);
         Play.Do("key Q");
@@ -172,9 +178,10 @@ public class RaceTests
         Play.Do("key B");
         Assert.Equal("100", Play.Text("Money"));
         Play.Do("wait 0.24");
-        Assert.True(Play.Obj("Car1").transform.position.y > 0.25f);
+        Assert.True(Play.Obj("Car2").transform.position.y > 0.25f);
         Play.Do("wait 0.5");
-        Assert.Equal(0f, Play.Obj("Car1").transform.position.y);
+        Assert.Equal(0f, Play.Obj("Car2").transform.position.y);
+        Assert.DoesNotContain(Host.Lines, l => l.StartsWith("error"));
         Play.Do("move Player 28 0 -5");
         Assert.False(On("CarServiceGui"));
         Assert.False(Play.Get<Animator>("Serviceman").GetBool("StartAngry"));
@@ -238,12 +245,10 @@ public class RaceTests
         Assert.True(Play.Logged("ad: rewardedVideo"));
         Assert.Equal("500", Play.Text("Money"));
 
-        Host.AdsReady = false;
-        Play.Do("click MAIN ShowRewardedVideo");
+        Play.Do("ads off", "click MAIN ShowRewardedVideo");
         Assert.True(On("NoConnectionDialog"));
         Assert.False(On("NoVideoDialog"));
-        Host.NetworkReachable = true;
-        Play.Do("click NoConnectionDialog SetActive", "click MAIN ShowRewardedVideo");
+        Play.Do("network on", "click NoConnectionDialog SetActive", "click MAIN ShowRewardedVideo");
         Assert.True(On("NoVideoDialog"));
         Assert.False(On("NoConnectionDialog"));
         Assert.Equal("500", Play.Text("Money"));
@@ -309,7 +314,7 @@ public class RaceTests
     [Fact]
     public void R12_CarLights()
     {
-        Race();
+        RaceInCar2();
         Play.Do("wait 0.1", "click Lights OnLeftLight", "wait 0.2");
         Assert.Equal("LightOff", Lamp("LampBL"));
         Assert.Equal(0.4f, Play.Get<Image>("BtnLeft").color.a);
@@ -344,11 +349,11 @@ public class RaceTests
     [Fact]
     public void R13_LightsSecondKind()
     {
-        Race();
+        RaceInCar2();
         Play.Do("wait 0.1");
         Assert.True(On("HeadL") && On("HeadR"));
         Assert.Equal(Color.yellow, Play.Get<Image>("BtnFront2").color);
-        Play.Do("click Car1 FrontLight", "click Car1 OnLeftLight", "wait 0.2");
+        Play.Do("click Car2 FrontLight", "click Car2 OnLeftLight", "wait 0.2");
         Assert.False(On("HeadL"));
         Assert.True(On("BlinkFL") && On("BlinkBL"));
         Assert.False(On("BlinkFR"));
@@ -356,14 +361,16 @@ public class RaceTests
         Assert.False(On("BlinkFL"));
         Play.Do("click Interactive EmergencLightOn", "wait 0.2");
         Assert.True(On("BlinkFL") && On("BlinkFR"));
-        Play.Do("click Car1 OnRightLight", "wait 0.2");
+        Play.Do("click Car2 OnRightLight", "wait 0.2");
         Assert.False(On("BlinkFL"));
         Assert.True(On("BlinkFR"));
-        Play.Do("click Car1 OnLeftLight", "wait 0.2");
+        Play.Do("click Car2 OnLeftLight", "wait 0.2");
         Assert.True(On("BlinkFL"));
         Assert.False(On("BlinkFR"));
         Play.Do("click Interactive EmergencLightOn", "wait 0.2");
         Assert.True(On("BlinkFL") && On("BlinkFR"));
+        Play.Do("click Car2 OnLeftLight", "click Car2 OnLeftLight", "wait 1.2");
+        Assert.False(On("BlinkFL") || On("BlinkFR"));
     }
 
     [Fact]
@@ -411,5 +418,15 @@ public class RaceTests
         Play.Do("click MAIN GameOver");
         Assert.True(On("GameOver"));
         Assert.Equal("YOU LOSE", Play.Text("Message"));
+    }
+
+    [Fact]
+    public void R17_DrivingAids()
+    {
+        Race();
+        Play.Do("set ToggleConfig false", "click MAIN OnToggleConfig");
+        Assert.False(On("ToggleAbs") || On("ToggleTc") || On("ToggleEsp"));
+        Play.Do("set ToggleConfig true", "click MAIN OnToggleConfig");
+        Assert.True(On("ToggleAbs") && On("ToggleTc") && On("ToggleEsp"));
     }
 }

@@ -41,7 +41,10 @@ namespace UnityEngine
 
         public static List<GameObject> AllObjects() { return objects.ToList(); }
 
-        public static GameObject FindAny(string nameOrPath) { return objects.FirstOrDefault(g => g.Is(nameOrPath)); }
+        public static GameObject FindAny(string nameOrPath)
+        {
+            return objects.FirstOrDefault(g => g.activeInHierarchy && g.Is(nameOrPath)) ?? objects.FirstOrDefault(g => g.Is(nameOrPath));
+        }
 
         public static void Load(string name)
         {
