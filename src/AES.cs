@@ -22,10 +22,6 @@ public static class AES
     public static string Decrypt(string cipher, string password)
     {
         byte[] data = Convert.FromBase64String(cipher);
-        if (data.Length < SaltSize + NonceSize + TagSize)
-        {
-            throw new CryptographicException("Text too short");
-        }
         byte[] plain = new byte[data.Length - SaltSize - NonceSize - TagSize];
         using (AesGcm aes = new AesGcm(Key(password, data), TagSize))
         {

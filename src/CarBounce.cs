@@ -6,16 +6,11 @@ public class CarBounce : MonoBehaviour {
 	public float height   = 0.3f;
 	public float duration = 0.5f;
 	
-	private bool bouncing;
-	
 	void DoBounce() {
-		if(!bouncing) {
-			StartCoroutine(Bounce());
-		}
+		StartCoroutine(Bounce());
 	}
 	
 	IEnumerator Bounce() {
-		bouncing = true;
 		float lift = 0f;
 		for(float t = 0f; t < duration; t += Time.deltaTime) {
 			float newLift = height * Mathf.Sin(t / duration * Mathf.PI);
@@ -24,6 +19,5 @@ public class CarBounce : MonoBehaviour {
 			yield return null;
 		}
 		transform.position -= Vector3.up * lift;
-		bouncing = false;
 	}
 }

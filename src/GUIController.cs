@@ -213,7 +213,7 @@ public class GUIController : MonoBehaviour {
 	
 	void SetControlType(int type) {
 		GameObject[] controls = {controlGUI1, controlGUI2, controlGUI3};
-		if(type > -1 && type < controls.Length) {
+		if(type > -1) {
 			controlGUICurrent = controls[type];
 			controlGUICurrent.SetActive(true);
 		}

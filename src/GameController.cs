@@ -322,7 +322,11 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void EnterExitCar() {
-		if(playerInCar) ExitFromCar(); else EnterToCar();
+		if(playerInCar) {
+			ExitFromCar();
+		}else {
+			EnterToCar();
+		}
 	}
 	
 	void ExitFromCar() {

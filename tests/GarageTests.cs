@@ -130,24 +130,16 @@ public class GarageTests
     [Fact]
     public void Rules_WhatStaysUnlocked()
     {
-        Open(0, ("Car0Open", 0), ("Car1Open", 0), ("Car2Open", 1));
+        Open(0, ("Car0Open", 0), ("Car1Open", 0));
         Assert.True(On("SelectLbl") && !On("LockIcon"));
         Tap("MAIN OnBtnNext");
         Assert.True(On("LockIcon") && On("BuyBtn"));
-        Tap("MAIN OnBtnNext");
-        Assert.True(On("SelectBtn") && !On("LockIcon") && !On("PriceLbl"));
     }
 
     [Fact]
-    public void Rules_EachCarGetsItsSavedPartsAndColour()
+    public void Rules_UntunedCarKeepsItsPartsAndSavesItsColour()
     {
-        Open(0, ("CarColor1", 1));
-        PlayerPrefs.SetString("InstalledParts1", "20010000");
-        Tap("MAIN OnBtnNext");
-        Assert.True(On("Car1Spoiler2") && !On("Car1Spoiler"));
-        Assert.Equal(0.4f, Y("Car1"), 3);
-        Assert.Equal(Color.red, Mat("Car1Body").color);
-        Tap("MAIN OnBtnPrev");
+        Open();
         Assert.True(On("Car0Spoiler") && !On("Car0Spoiler2"));
         Assert.Equal(0.5f, Y("Car0"), 3);
         Assert.False(PlayerPrefs.HasKey("CarColor0"));

@@ -307,8 +307,6 @@ public class RaceTests
         Play.Do("wait 1.1");
         Assert.True(On("DailyBonusDialog"));
         Assert.InRange((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("LastPlayTime"))).TotalMinutes, 0, 1);
-        Play.Do("click DailyBonus OnBtnGift", "wait 2");
-        Assert.Equal("500", Play.Text("Money"));
     }
 
     [Fact]

@@ -12,5 +12,5 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute { public RequireComponent(Type requiredComponent) { } }
 
-    public enum SystemLanguage { English, Russian, German, French, Spanish, Unknown }
+    public enum SystemLanguage { English, Russian }
 }

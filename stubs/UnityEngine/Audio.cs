@@ -11,11 +11,11 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, spatialBlend;
-        public bool playOnAwake = true, loop;
+        public bool playOnAwake = true;
         bool playing;
         float end;
 
-        public bool isPlaying => playing && clip != null && (loop || Time.time < end);
+        public bool isPlaying => playing && clip != null && Time.time < end;
 
         public void Play()
         {

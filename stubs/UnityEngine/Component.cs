@@ -15,13 +15,11 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return go.tag == tag; }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>(bool includeInactive = false) { return go.GetComponentInParent<T>(includeInactive); }
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
+        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -65,34 +63,17 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string method;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal double until;
-        internal Coroutine waitFor;
         internal int frame;
         internal bool done;
 
         internal void Step()
         {
             frame = Host.frameCount;
-            waitFor = null;
-            while (!done)
-            {
-                IEnumerator e = stack.Peek();
-                bool more;
-                try { more = e.MoveNext(); }
-                catch (Exception ex) { Debug.LogException(ex); done = true; return; }
-                if (!more)
-                {
-                    stack.Pop();
-                    done = stack.Count == 0;
-                    continue;
-                }
-                object y = e.Current;
-                if (y is IEnumerator nested) { stack.Push(nested); continue; }
-                if (y is WaitForSeconds w) until = Host.time + w.seconds;
-                waitFor = y as Coroutine;
-                return;
-            }
+            try { done = !routine.MoveNext(); }
+            catch (Exception ex) { Debug.LogException(ex); done = true; return; }
+            if (!done && routine.Current is WaitForSeconds w) until = Host.time + w.seconds;
         }
     }
 }

@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public sealed class GameObject : Object
     {
@@ -98,14 +97,12 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             bool got = false;
             if (activeInHierarchy)
                 foreach (MonoBehaviour m in comps.OfType<MonoBehaviour>().ToArray()) got |= Host.Send(m, methodName, value);
-            if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            if (!got) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
     }
 }

@@ -73,7 +73,7 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.owner.destroyed) c.done = true;
-                if (!c.done && c.frame < frameCount && (c.waitFor == null || c.waitFor.done) && time >= c.until - Eps) c.Step();
+                if (!c.done && c.frame < frameCount && time >= c.until - Eps) c.Step();
             }
             coroutines.RemoveAll(c => c.done);
             foreach (var i in invokes.Where(i => time >= i.due - Eps).ToList())
@@ -182,8 +182,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + m.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = m, method = name };
-            c.stack.Push(e);
+            var c = new Coroutine { owner = m, method = name, routine = e };
             coroutines.Add(c);
             c.Step();
             return c;

@@ -5,17 +5,13 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow, DownArrow, RightArrow, LeftArrow
+        Escape, B, E, Q, R
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Stationary, Ended }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -26,7 +22,6 @@ namespace UnityEngine
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly List<Touch> touches = new List<Touch>();
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
@@ -36,7 +31,7 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { if (held.Add(key)) down.Add(key); }
         public static void ReleaseKey(KeyCode key) { if (held.Remove(key)) up.Add(key); }
         public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-        public static void BeginTouch(Vector2 position) { touches.Add(new Touch { fingerId = touches.Count, position = position, phase = TouchPhase.Began }); }
+        public static void BeginTouch(Vector2 position) { touches.Add(new Touch { position = position, phase = TouchPhase.Began }); }
         public static void EndTouch() { SetPhases(TouchPhase.Ended); }
 
         public static void EndFrame()

@@ -28,26 +28,19 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object ob ? this == ob : o == null && destroyed; }
         public override int GetHashCode() { return id; }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, position, rotation); }
 
-        static Object Clone(Object original, Vector3? pos, Quaternion? rot)
+        static Object Clone(Object original, Vector3 pos, Quaternion rot)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? ((Component)original)?.go;
-            if (src == null)
-            {
-                var o = (Object)original.MemberwiseClone();
-                o.name = original.name + "(Clone)";
-                return o;
-            }
+            GameObject src = original as GameObject ?? ((Component)original).go;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var comps = new List<Component>();
             var made = new List<GameObject>();
             GameObject root = Copy(src, null, map, comps, made);
             root.name = src.name + "(Clone)";
-            root.transform.localPosition = pos ?? src.transform.position;
-            root.transform.localRotation = rot ?? src.transform.rotation;
+            root.transform.localPosition = pos;
+            root.transform.localRotation = rot;
             foreach (Component c in comps) CopyFields(c, map[c], map);
             foreach (GameObject g in made)
                 foreach (MonoBehaviour m in g.comps.OfType<MonoBehaviour>().ToArray()) Host.Refresh(m);

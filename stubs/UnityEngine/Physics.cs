@@ -57,9 +57,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform => collider ? collider.transform : null;
     }
 
     public static class Physics
@@ -113,7 +110,7 @@ namespace UnityEngine
                 if (t0 <= t1 && t0 >= 0f && t0 <= best)
                 {
                     best = t0;
-                    hitInfo = new RaycastHit { collider = c, point = origin + d * t0, distance = t0 };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;

@@ -17,6 +17,5 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { prefs[key] = value; }
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 }

@@ -16,13 +16,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
-        public string name { get; internal set; }
     }
 
     public static class SceneManager
     {
-        public static Scene GetActiveScene() { return new Scene { buildIndex = Host.sceneIndex, name = Host.sceneName }; }
-        public static void LoadScene(string sceneName) { Host.pending = sceneName; }
+        public static Scene GetActiveScene() { return new Scene { buildIndex = Host.sceneIndex }; }
         public static void LoadScene(int sceneBuildIndex) { Host.pending = sceneBuildIndex >= 0 && sceneBuildIndex < Host.Scenes.Count ? Host.Scenes[sceneBuildIndex].name : ""; }
     }
 }

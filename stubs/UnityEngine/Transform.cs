@@ -33,7 +33,7 @@ namespace UnityEngine
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
+        public Transform parent => parentT;
 
         public Transform root
         {
@@ -102,7 +102,7 @@ namespace UnityEngine
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
         }
 
-        public void Rotate(Vector3 eulers) { lr = lr * Quaternion.Euler(eulers); }
+        public void Rotate(Vector3 eulers) { lr = lr * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
     }
 

@@ -32,7 +32,7 @@ namespace SWS
 
         void Update()
         {
-            if (!moving || !pathContainer || pathContainer.GetWaypointCount() == 0)
+            if (!moving)
             {
                 return;
             }
