@@ -35,8 +35,15 @@ public static class CityLife
         hand.disableObjects = new[] { marker };
         gc.quests.quest0StartObj = new[] { marker };
         gc.quests.quest0CompleteObj = new[] { done0 };
-        gc.quests.quest1StartObj = new[] { Make.Off(Make.Obj("Quest1Marker", world, 22, 3, 0)) };
-        gc.quests.quest1CompleteObj = new[] { Make.Off(Make.Obj("Quest1Done", world, 22, 0, -2)) };
+        GameObject marker1 = Make.Off(Make.Obj("Quest1Marker", world, 22, 3, 0));
+        var hand1 = Make.Item<EnableByHand>("Quest1Box", world, 22, 1, 0);
+        hand1.tag = "Interactive";
+        hand1.completedQuest = 1;
+        hand1.resetTag = true;
+        hand1.enableObjects = new[] { Make.Off(Make.Obj("Quest1Done", world, 22, 0, -2)) };
+        hand1.disableObjects = new[] { marker1 };
+        gc.quests.quest1StartObj = new[] { marker1, Make.Off(hand1.gameObject) };
+        gc.quests.quest1CompleteObj = hand1.enableObjects;
 
         var fan = Make.Item<InteractiveFan>("Fan", world, 26, 1, 0);
         fan.ringClip = Make.Clip("FanClick", 0.2f);

@@ -35,7 +35,7 @@ public static class CityScene2
         return b;
     }
 
-    // Quest 0 done and quest 2 not: the gopniki hold the victim and the stolen wheels; the bouncer helps.
+    // Quest 0 done and quest 2 not: the gopniki hold the victim and the stolen wheels; the bouncer helps; the wheels back on the car complete quest 2.
     static void Gopniki(GameController2 gc)
     {
         var quest = Make.Obj("GopnikQuest", null, -20, 0, 0).AddComponent<GopnikQuest>();
@@ -45,7 +45,15 @@ public static class CityScene2
         Transform car = Make.Obj("GopnikCar", null, -32, 0, 6).transform;
         quest.carWheels = new GameObject[4];
         for (int i = 0; i < 4; i++) quest.carWheels[i] = Make.Obj("GopnikCarWheel" + i, car, i % 2 * 2 - 1, 0.4f, i / 2 * 3 - 1.5f);
-        quest.stolenWheels = new[] { Make.Off(Make.Obj("StolenWheel0", null, -25, 0.4f, -2)), Make.Off(Make.Obj("StolenWheel1", null, -25, 0.4f, -3)) };
+        var stolen = Make.Item<InteractivePropStatic>("StolenWheels", null, -25, 0.4f, -2.5f);
+        stolen.num = 1;
+        stolen.icon = new Sprite("Wheels");
+        quest.stolenWheels = new[] { Make.Off(stolen.gameObject) };
+        var spot = Make.Item<InteractivePropDynamic>("WheelSpot", car, -1, 0.4f, 0);
+        spot.tag = "Interactive";
+        spot.completedQuest = 2;
+        spot.enableObjects = quest.carWheels;
+        gc.props.props = new[] { gc.props.props[0], spot.gameObject };
 
         GameObject b = Make.Off(Make.Obj("Bouncer", null, -20, 0, 4));
         Make.Box(b, 0.6f, 1.8f, 0.6f).center = new Vector3(0, 0.9f, 0);
@@ -59,11 +67,11 @@ public static class CityScene2
         bouncer.violinStatic = Make.Obj("ViolinStatic", bouncer.violinMan.transform, 0.3f, 1.2f, 0);
         bouncer.violinDynamic = Make.Off(Make.Obj("ViolinDynamic", null, -15, 0, 7));
 
-        var trigger = Zone("GopnikTrigger", 0, 0, 6, quest.victim.transform).AddComponent<GopnikTrigger>();
+        var trigger = Zone("GopnikTrigger", 0, 0, 4, quest.victim.transform).AddComponent<GopnikTrigger>();
         trigger.anim = g0;
         trigger.Bouncer = b;
         trigger.helpCylinderPlace = Make.Obj("HelpPlace", quest.victim.transform, 0, 2, 0);
-        trigger.helpCylinderBouncer = Make.Off(Make.Obj("HelpBouncer", null, -20, 2, 4));
+        trigger.helpCylinderBouncer = Make.Off(Make.Obj("HelpBouncer", bouncer.violinMan.transform, -5, 2, -4));
         Knock("GopnikTrigger0", g0, b, true);
         Knock("GopnikTrigger1", g1, b, false);
     }
@@ -127,7 +135,7 @@ public static class CityScene2
         toHome.helpTrigger = door;
         toHome.podezd = Make.Obj("Podezd", null, -50, 0, -29).transform;
         toHome.spawnPoint = Make.Obj("PodezdSpot", null, -50, 0, -45).transform;
-        Door("EntranceHome", -37, "StreetOutPoint", -25, 0, street, inside, true);
+        Door("EntranceHome", -37, "StreetOutPoint", -25, 0, street, inside, true).helpTrigger = home;
     }
 
     static InteractiveEntrance Door(string name, float z, string outName, float outZ, float turn, GameObject on, GameObject off, bool insideHome)
@@ -190,7 +198,7 @@ public static class CityScene2
         return car;
     }
 
-    // One of each small helper, on a lane at z 60 or on the canvas.
+    // One of each small helper, on a lane at z 60 (CarZone ahead of the city car) or on the canvas.
     static void Helpers(Transform canvas)
     {
         Make.Obj("HiddenAtStart", null, -20, 0, 60).AddComponent<DisableAtStart>();
@@ -198,10 +206,7 @@ public static class CityScene2
         var sw = Make.Obj("Switcher", canvas).AddComponent<EnableDisable>();
         sw.enableObjects = new[] { Make.Off(Make.Obj("SwitchOn", canvas)) };
         sw.disableObjects = new[] { Make.Obj("SwitchOff", canvas) };
-        Zone("CarZone", -30, 60, 4).AddComponent<EnablerDisabler>().disableGO = new[] { Make.Obj("RoadBlock", null, -30, 0, 66) };
-        GameObject carBox = Make.Obj("PlayerCarBox", null, -30, 0, 52);
-        carBox.tag = "Player";
-        Make.Box(carBox, 2, 1.5f, 4);
+        Zone("CarZone", 30, 24, 4).AddComponent<EnablerDisabler>().disableGO = new[] { Make.Obj("RoadBlock", null, 30, 0, 30) };
         Make.Obj("VisibleScript", null, -40, 0, 60).AddComponent<MeshRenderer>().gameObject.AddComponent<EnablerDisabler1>();
         GameObject pose = Make.Obj("PoseMarker", null, -50, 1, 60);
         pose.transform.rotation = Quaternion.Euler(0, 90, 0);

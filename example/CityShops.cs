@@ -22,6 +22,9 @@ public static class CityShops
         bump.icon = new Sprite("Bump");
 
         GameObject car = Make.Obj("Car", null, 30, 0, 10);
+        car.tag = "Player";
+        Make.Box(car, 2, 1, 3).center = new Vector3(0, 0.5f, 0);
+        car.AddComponent<RCC_CarControllerV3>().enabled = false;
         car.AddComponent<RCC_EnterExitCar>();
         var tuning = car.AddComponent<TuningOnCar>();
         tuning.body = new Material("CarBody");

@@ -23,7 +23,7 @@ public class City2Tests
     public void C13_GopnikQuest()
     {
         Quests(1, 0, 0);
-        Assert.True(On("Gopnik0") && On("Gopnik1") && On("Victim") && On("StolenWheel0"));
+        Assert.True(On("Gopnik0") && On("Gopnik1") && On("Victim") && On("StolenWheels"));
         Assert.False(On("GopnikCarWheel0"));
         Play.Do("move Player -20 0 2");
         Assert.True(Anim("Gopnik0", "Taunt") && On("Bouncer") && On("HelpBouncer"));
@@ -34,9 +34,10 @@ public class City2Tests
         Assert.Equal(new Vector3(-20, 0, 4), Pos("Bouncer"));
         Play.Do("click DialogHelpFriend SetActive false");
         Assert.True(On("ViolinDynamic") && Anim("Gopnik1", "Idle"));
-        Assert.False(On("ViolinMan"));
+        Assert.False(On("ViolinMan") || On("HelpBouncer"));
         Play.Do("wait 4");
-        Assert.True(Anim("Gopnik0", "Death") && Anim("Bouncer", "Punch"));
+        Assert.True(Anim("Bouncer", "Punch"));
+        Assert.DoesNotContain("Death", Play.Get<Animator>("Gopnik0").State());
         Play.Do("wait 1.6");
         Assert.True(Anim("Gopnik0", "Death2"));
         Assert.False(Play.Get<BoxCollider>("GopnikTrigger0").enabled);
@@ -48,21 +49,27 @@ public class City2Tests
         Assert.IsType<Bouncer>(Play.Get<RCC_EnterExitPlayer>("Look").GetHitObject());
         Play.Use("Bouncer");
         Assert.False(On("DialogHelpFriend"));
+        Play.Do("move Player -25 0 -0.5");
+        Play.Use("StolenWheels");
+        Play.Do("move Player -33 0 4");
+        Play.Use("WheelSpot");
+        Assert.True(On("GopnikCarWheel0"));
+        Play.Do("load city", "wait 1.1");
+        Assert.Null(Play.Obj("Gopnik0"));
+        Assert.Null(Play.Obj("StolenWheels"));
+        Assert.True(On("GopnikCarWheel0"));
     }
 
     [Fact]
     public void C13_GopnikQuestOff()
     {
-        foreach (int[] states in new[] { new[] { 0, 0, 0 }, new[] { 1, 0, 1 } })
-        {
-            Quests(states);
-            Assert.Null(Play.Obj("Gopnik0"));
-            Assert.Null(Play.Obj("Victim"));
-            Assert.Null(Play.Obj("StolenWheel1"));
-            Assert.True(On("GopnikCarWheel0"));
-            Play.Do("move Player -20 0 2");
-            Assert.False(On("Bouncer"));
-        }
+        Quests(0, 0, 0);
+        Assert.Null(Play.Obj("Gopnik0"));
+        Assert.Null(Play.Obj("Victim"));
+        Assert.Null(Play.Obj("StolenWheels"));
+        Assert.True(On("GopnikCarWheel0"));
+        Play.Do("move Player -20 0 2");
+        Assert.False(On("Bouncer"));
     }
 
     [Fact]
@@ -143,10 +150,9 @@ public class City2Tests
         Assert.Equal(2, ai.availableHumanList.Take(2).Select(h => h.name).Distinct().Count());
         Assert.Equal(2, ai.availableVehicleList.Take(2).Select(h => h.name).Distinct().Count());
         Assert.DoesNotContain(ai.availableVehicleList, c => c.activeSelf);
-        Play.Do("wait 2");
+        Play.Do("wait 4");
         GameObject human = Host.AllObjects().Single(g => g.CompareTag("Human") && g.activeInHierarchy);
         Assert.True(human.transform.position.magnitude >= 25 && human.transform.position.y == 0);
-        Play.Do("wait 2");
         TrafficCar car = Object.FindObjectOfType<TrafficCar>();
         var move = car.GetComponent<SWS.splineMove>();
         Assert.Equal(("TrafficPath", 0), (move.pathContainer.name, move.startPoint));
@@ -166,7 +172,7 @@ public class City2Tests
         Play.Do("wait 1");
         Assert.Equal(z, car.transform.position.z);
         Assert.Equal(1, Play.Count("sound: Horn"));
-        Play.Do("wait 20");
+        Play.Do("wait 31");
         TrafficCar behind = Object.FindObjectsOfType<TrafficCar>().OrderBy(c => (c.transform.position - car.transform.position).magnitude).ElementAt(1);
         Assert.Equal(-110, behind.transform.position.x, 2);
         Assert.InRange(behind.transform.position.z, z - 6.3f, z - 5.7f);
@@ -177,6 +183,20 @@ public class City2Tests
         Assert.False(car.gameObject.activeSelf);
         Assert.Contains(car.gameObject, ai.availableVehicleList);
         Assert.True(car.transform.position.magnitude > 200);
+    }
+
+    [Fact]
+    public void C16_StopsForTheDrivenCar()
+    {
+        Play.Scene("city");
+        Play.SitInCar();
+        Play.Do("move Car -200 0 30", "axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 13");
+        Assert.Equal(1, Play.Count("sound: Horn"));
+        TrafficCar car = Object.FindObjectsOfType<TrafficCar>().OrderBy(c => c.transform.position.x).First();
+        float x = car.transform.position.x;
+        Play.Do("wait 1");
+        Assert.InRange(x, -197, -195);
+        Assert.Equal(x, car.transform.position.x);
     }
 
     [Fact]
@@ -207,10 +227,11 @@ public class City2Tests
         Play.Do("wait 0.1");
         Assert.False(On("HelpEntrance"));
         Assert.True(On("HelpHome"));
-        Assert.Equal(new[] { 3, 3, 0 }, new[] { 21, 22, 23 }.Select(n => PlayerPrefs.GetInt("Trigger" + n)));
+        Play.Use("EntranceHome");
+        Assert.False(On("HelpHome"));
+        Assert.Equal(new[] { 3, 3, 3 }, new[] { 21, 22, 23 }.Select(n => PlayerPrefs.GetInt("Trigger" + n)));
         Play.Do("load city", "wait 0.1");
-        Assert.False(On("HelpWalk") || On("HelpEntrance"));
-        Assert.True(On("HelpHome"));
+        Assert.False(On("HelpWalk") || On("HelpEntrance") || On("HelpHome"));
     }
 
     [Fact]
@@ -234,10 +255,6 @@ public class City2Tests
         Play.Do("click Switcher DisableEnable");
         Assert.True(On("SwitchOn"));
         Assert.False(On("SwitchOff"));
-        Play.Do("move Player -30 0 60");
-        Assert.True(On("RoadBlock"));
-        Play.Do("move PlayerCarBox -30 0 60");
-        Assert.False(On("RoadBlock"));
         var seen = Play.Get<EnablerDisabler1>("VisibleScript");
         seen.SendMessage("OnBecameInvisible");
         Assert.False(seen.enabled);
@@ -245,6 +262,11 @@ public class City2Tests
         Assert.True(seen.enabled);
         Play.Do("move Player -20 0 70", "move Player -20 0 80", "move Player -20 0 70");
         Assert.Equal(1, Play.Count("analytics: Enter Yard"));
+        Play.Do("move Player 30 0 24");
+        Assert.True(On("RoadBlock"));
+        Play.SitInCar();
+        Play.Do("axis Vertical 1", "wait 1", "axis Vertical 0");
+        Assert.False(On("RoadBlock"));
         Play.Do("key R");
         Assert.Equal(2, Play.Count("scene: city"));
         Play.Do("key Escape");

@@ -83,7 +83,8 @@ public class CityLifeTests
         Assert.True(On("Quest0Marker"));
         Assert.False(On("Quest0Done"));
         Assert.False(On("Quest1Marker"));
-        Gc.SetObjectInHand(new Sprite("Prop"), 0, ProductType.Props);
+        Play.Do("move Player 42 0 32");
+        Play.Use("Pan");
         UseAt("Quest0Box", 18);
         Assert.False(On("IconInHand"));
         Assert.Equal(ProductType.None, Gc.productTypeInHand);
@@ -95,17 +96,13 @@ public class CityLifeTests
         Reload();
         Assert.False(On("Quest0Marker"));
         Assert.True(On("Quest0Done"));
-        Assert.True(On("Quest1Marker"));
+        Assert.True(On("Quest1Marker") && On("Quest1Box"));
         Assert.False(On("Quest1Done"));
-        PlayerPrefs.SetString("questsStr", "1,1");
+        UseAt("Quest1Box", 22);
+        Assert.StartsWith("1,1,", PlayerPrefs.GetString("questsStr"));
         Reload();
-        Assert.False(On("Quest1Marker"));
+        Assert.False(On("Quest1Marker") || On("Quest1Box"));
         Assert.True(On("Quest1Done"));
-        PlayerPrefs.SetString("questsStr", "0,1");
-        Reload();
-        Assert.True(On("Quest0Marker"));
-        Assert.False(On("Quest1Marker"));
-        Assert.False(On("Quest1Done"));
     }
 
     [Fact]

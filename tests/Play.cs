@@ -25,6 +25,17 @@ public static class Play
         return Do("face Look " + target, "click MAIN EnterVehicleMobile");
     }
 
+    // C10's way in: the friend's car key, the car's door, the seat once the door is open.
+    public static void SitInCar()
+    {
+        foreach (string spot in new[] { "Friend", "CarKey", "CarDoorL", "CarSeat" })
+        {
+            Vector3 p = Obj(spot).transform.position;
+            Do(System.FormattableString.Invariant($"move Player {p.x} 0 {p.z - 2}"), "wait 1");
+            Use(spot);
+        }
+    }
+
     public static GameObject Obj(string name)
     {
         return Host.FindAny(name);

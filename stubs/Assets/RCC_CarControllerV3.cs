@@ -1,4 +1,4 @@
-// Replaces the car asset's RCC_CarControllerV3: drives the race car from the Vertical and Horizontal axes.
+// Replaces the car asset's RCC_CarControllerV3: drives its car from the Vertical and Horizontal axes.
 using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour

@@ -8,11 +8,10 @@ public class RCC_EnterExitCar : MonoBehaviour
 
     public void ExitVehicleMobile()
     {
-        if (player)
-        {
-            player.position = transform.position + transform.right * 2f;
-            player.gameObject.SetActive(true);
-        }
+        player.SetParent(null);
+        player.position = transform.position + transform.right * 2f;
+        player.gameObject.SetActive(true);
         isPlayerIn = false;
+        GetComponent<RCC_CarControllerV3>().enabled = false;
     }
 }

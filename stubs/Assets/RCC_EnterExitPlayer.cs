@@ -27,6 +27,8 @@ public class RCC_EnterExitPlayer : MonoBehaviour
         }
         car.isPlayerIn = true;
         car.player = transform.root;
-        transform.root.gameObject.SetActive(false);
+        car.player.gameObject.SetActive(false);
+        car.player.SetParent(car.transform);
+        car.GetComponent<RCC_CarControllerV3>().enabled = true;
     }
 }
