@@ -4,7 +4,7 @@ using UnityEngine.UI;
 // The city scene: GameController2's world, as Unity would load it from its file.
 public static class CityScene
 {
-    public static GameController2 Build()
+    public static void Build()
     {
         Random.InitState(1);
         Make.Obj("AdsManager").AddComponent<AdsManager>();
@@ -52,6 +52,5 @@ public static class CityScene
         CityShops.Build(gc);
         CityLife.Build(gc);
         CityScene2.Build(gc);
-        return gc;
     }
 }

@@ -6,7 +6,7 @@ public static class Scenes
     public static void Register()
     {
         if (Host.Scenes.Count > 0) return;
-        Host.Scenes.Add(("city", () => CityScene.Build()));
+        Host.Scenes.Add(("city", CityScene.Build));
         Host.Scenes.Add(("race", RaceScene.Build));
         Host.Scenes.Add(("garage", GarageScene.Build));
     }
