@@ -46,14 +46,14 @@ public static class CityLife
         gc.quests.quest1CompleteObj = hand1.enableObjects;
 
         var fan = Make.Item<InteractiveFan>("Fan", world, 26, 1, 0);
-        fan.ringClip = Make.Clip("FanClick", 0.2f);
+        fan.ringClip = new AudioClip("FanClick", 0.2f);
         fan.rotateFan = Make.Obj("FanRotor", fan.transform).AddComponent<Rotatefan>();
         fan.rotateFan.enabled = false;
         var lamp = Make.Item<InteractiveLight>("Lamp", world, 30, 1, 0);
-        lamp.ringClip = Make.Clip("LampClick", 0.2f);
+        lamp.ringClip = new AudioClip("LampClick", 0.2f);
         lamp.mat = lamp.GetComponent<Renderer>().sharedMaterial;
         var ring = Make.Item<InteractiveRing>("ToiletRing", world, 34, 1, 0);
-        ring.ringClip = Make.Clip("Flush", 2f);
+        ring.ringClip = new AudioClip("Flush", 2f);
         ring.gameObject.AddComponent<AchiveEvent>().achiveType = AchiveType.Toilet;
 
         Make.Obj("DailyGift", world).AddComponent<DailyGift>().gift = Make.Obj("DailyGiftBox", world, 38, 0.5f, 0);

@@ -97,9 +97,9 @@ public static class CityScene2
         lift.floorHeights = new float[] { 0, 3, 6 };
         lift.leftDoors = new Transform[3];
         lift.rightDoors = new Transform[3];
-        lift.openDoorsFx = Make.Clip("LiftDoors", 1);
-        lift.MoveCabinFx = Make.Clip("LiftMove", 2);
-        AudioClip ring = Make.Clip("LiftButton", 0.3f);
+        lift.openDoorsFx = new AudioClip("LiftDoors", 1);
+        lift.MoveCabinFx = new AudioClip("LiftMove", 2);
+        AudioClip ring = new AudioClip("LiftButton", 0.3f);
         for (int i = 0; i < 3; i++)
         {
             lift.leftDoors[i] = Anim("FloorDoorL" + (i + 1), lift.transform, -0.5f, 3 * i + 1, -1.2f).transform;
@@ -146,7 +146,7 @@ public static class CityScene2
         e.enabledObjects = new[] { on };
         e.disabledObjects = new[] { off };
         e.insideHome = insideHome;
-        e.ringClip = Make.Clip("EntranceDoor", 1);
+        e.ringClip = new AudioClip("EntranceDoor", 1);
         return e;
     }
 
@@ -186,7 +186,7 @@ public static class CityScene2
         car.AddComponent<SWS.splineMove>().speed = 10;
         var t = car.AddComponent<TrafficCar>();
         t.wheelDirection = Vector3.right;
-        t.horn = Make.Clip("Horn", 1);
+        t.horn = new AudioClip("Horn", 1);
         t.color = new[] { Color.red, Color.green, Color.white };
         t.body = Make.Obj(name + "Body", car.transform).AddComponent<MeshRenderer>();
         t.body.material = new Material("CarPaint");

@@ -41,7 +41,7 @@ public static class CityShops
         }
         gc.tuningOnCar = tuning;
 
-        AudioClip doorClip = Make.Clip("DoorClip", 0.5f);
+        AudioClip doorClip = new AudioClip("DoorClip", 0.5f);
         InteractiveDoor doorL = Door("CarDoorL", car.transform, -1.2f, 0, new Vector3(0.2f, 1, 1), doorClip);
         InteractiveDoor doorR = Door("CarDoorR", car.transform, 1.2f, 0, new Vector3(0.2f, 1, 1), doorClip);
         doorL.isCar = doorR.isCar = true;
@@ -72,9 +72,9 @@ public static class CityShops
         GameObject tv = onHome.electronics[1];
         tv.AddComponent<TVAds>().screen = Make.Off(Make.Obj("TVScreen", tv.transform, 0, 0.2f, 0));
         GameObject piano = onHome.electronics[2];
-        piano.GetComponent<InteractiveObject>().ringClip = Make.Clip("PianoClip", 3);
+        piano.GetComponent<InteractiveObject>().ringClip = new AudioClip("PianoClip", 3);
         piano.AddComponent<AchiveEvent>().achiveType = AchiveType.Piano;
-        onHome.electronics[3].GetComponent<InteractiveObject>().ringClip = Make.Clip("SpeakerClip", 5);
+        onHome.electronics[3].GetComponent<InteractiveObject>().ringClip = new AudioClip("SpeakerClip", 5);
 
         var food = home.AddComponent<FoodInHome>();
         string[] foods = { "Bread", "Cola", "Dumplings", "Cutlets" };
@@ -83,7 +83,7 @@ public static class CityShops
         {
             var f = Make.Item<InteractiveFoodHome>(foods[i], home.transform, 2 + 2 * i, 1, 8);
             f.icon = new Sprite(foods[i]);
-            f.ringClip = Make.Clip("EatClip", 1);
+            f.ringClip = new AudioClip("EatClip", 1);
             food.food[i] = f.gameObject;
             if (i == 3) continue;
             var shop = Make.Item<InteractiveFoodShop>("Shop" + foods[i], null, 7 + 2 * i, 1, 36);
@@ -95,7 +95,7 @@ public static class CityShops
         bread.price = 50;
         bread.icon = food.food[0].GetComponent<InteractiveFoodHome>().icon;
         var cola = food.food[1].GetComponent<InteractiveFoodHome>();
-        cola.extraClip = Make.Clip("BurpClip", 1);
+        cola.extraClip = new AudioClip("BurpClip", 1);
         cola.gameObject.AddComponent<AchiveEvent>().achiveType = AchiveType.Burp;
         var dumplings = food.food[2].GetComponent<InteractiveFoodHome>();
         dumplings.semifinished = true;
@@ -167,7 +167,7 @@ public static class CityShops
         var achives = Make.Obj("Achives", canvas).AddComponent<Achives>();
         achives.bigFrame = Make.Image("AchiveBig", achives.transform);
         achives.bigFrame.gameObject.SetActive(false);
-        achives.ringClip = Make.Clip("AchiveClip", 1);
+        achives.ringClip = new AudioClip("AchiveClip", 1);
         achives.pics = new Sprite[5];
         achives.smallFrames = new Image[5];
         for (int i = 0; i < 5; i++)

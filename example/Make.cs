@@ -53,9 +53,4 @@ public static class Make
     {
         return Off(Image(name, parent).gameObject);
     }
-
-    public static AudioClip Clip(string name, float length)
-    {
-        return new AudioClip(name, length);
-    }
 }

@@ -62,7 +62,7 @@ public static class RaceScene
         bonus.dailyBonusAmount = Make.Off(Make.Text("DailyBonusAmount", gui.dailyBonusDialog.transform).gameObject);
 
         var music = Make.Obj("MP3Player").AddComponent<AudioSource>();
-        music.clip = Make.Clip("Music", 180);
+        music.clip = new AudioClip("Music", 180);
         music.playOnAwake = false;
         music.volume = 0.6f;
     }
@@ -207,7 +207,7 @@ public static class RaceScene
         l.frontLight = Lamp("FrontLamp", t, l.lightOffMaterial);
         l.spotlight1 = Make.Off(Make.Obj("Spot1", t));
         l.spotlight2 = Make.Off(Make.Obj("Spot2", t));
-        l.horn = Make.Clip("Horn", 1);
+        l.horn = new AudioClip("Horn", 1);
         l.btnLeftLight = Btn("BtnLeft", btns);
         l.btnRightLight = Btn("BtnRight", btns);
         l.btnEmergencyLight = Btn("BtnHazard", btns);

@@ -113,10 +113,9 @@ public class CityLifeTests
         Assert.True(On("DialogShowAds"));
         Play.Do("click MAIN ShowAdsReward");
         Assert.Equal("500", Play.Text("Money"));
-        Host.AdsReady = false;
-        Play.Do("click MAIN ShowAdsReward");
+        Play.Do("ads off", "click MAIN ShowAdsReward");
         Assert.Equal("500", Play.Text("Money"));
-        Host.AdsReady = true;
+        Play.Do("ads on");
 
         Play.Do("move Player -50 0 -8", "move Player -50 0 30", "move Player -50 0 20");
         Assert.Equal(1, Play.Count("ad: video"));
