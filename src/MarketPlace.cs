@@ -17,8 +17,9 @@ public class MarketPlace : MonoBehaviour {
 	}
 	
 	public void Buying() {
-		GetComponent<CarRepair>().car = GetGameController().GetPlayerCar().gameObject;
-		GetComponent<CarRepair>().Repair();
+		CarRepair repair = GetComponent<CarRepair>();
+		repair.car = GetGameController().GetPlayerCar().gameObject;
+		repair.Repair();
 	}
 	
 	GameController GetGameController() {

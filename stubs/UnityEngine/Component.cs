@@ -1,7 +1,6 @@
 // Part of the plain stand-in of the Unity engine API used by the game's scripts: Component, Behaviour, MonoBehaviour, coroutines.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -72,7 +71,7 @@ namespace UnityEngine
         {
             frame = Host.frameCount;
             try { done = !routine.MoveNext(); }
-            catch (Exception ex) { Debug.LogException(ex); done = true; return; }
+            catch (Exception ex) { Debug.LogException(ex); done = true; }
             if (!done && routine.Current is WaitForSeconds w) until = Host.time + w.seconds;
         }
     }
