@@ -37,6 +37,7 @@ public static class CityShops
             var part = Make.Item<InteractiveTuningCar>("Tuning" + i, car.transform, p.x, p.y, p.z);
             part.type = slots[i / 4];
             part.tag = "Interactive";
+            Make.Obj("Tuning" + i + "Grille", part.transform).AddComponent<MeshRenderer>().material = new Material("Chrome");
             tuning.tuning[i] = part.gameObject;
         }
         gc.tuningOnCar = tuning;

@@ -10,10 +10,10 @@ public class FrontCarTrigger : MonoBehaviour
     TrafficCar trafficCar;
 
     /// <summary>
-    /// These are flags, not counts. If two traffic cars are inside and one leaves, the flag clears
-    /// and the car moves on.
+    /// Flags for the player and the player's car, a count of the traffic cars inside.
     /// </summary>
-    bool isPlayerFps, isPlayerCar, isTrafficCar;
+    bool isPlayerFps, isPlayerCar;
+    int trafficCars;
     float delay;
 
     string playerFpsTag = "PlayerFPS";
@@ -38,11 +38,11 @@ public class FrontCarTrigger : MonoBehaviour
         }
         else if (other.gameObject.CompareTag(vehicleColliderTag))
         {
-            isTrafficCar = true;
+            trafficCars++;
         }
 
         // Any enter while a flag is set pauses and tries to honk again, even for an untracked tag.
-        if (isPlayerFps || isPlayerCar || isTrafficCar)
+        if (isPlayerFps || isPlayerCar || trafficCars > 0)
         {
             splineMove.Pause(600);
             trafficCar.PauseRotateWheel();
@@ -62,11 +62,11 @@ public class FrontCarTrigger : MonoBehaviour
         }
         else if (other.gameObject.CompareTag(vehicleColliderTag))
         {
-            isTrafficCar = false;
+            trafficCars--;
         }
 
-        // The car resumes only when all three kinds are marked as gone.
-        if (!isPlayerFps && !isPlayerCar && !isTrafficCar)
+        // The car resumes only when all three kinds are gone.
+        if (!isPlayerFps && !isPlayerCar && trafficCars == 0)
         {
             splineMove.Resume();
             trafficCar.ResumeRotateWheel();

@@ -41,6 +41,8 @@ public class GUIController : MonoBehaviour {
 	private Text cpCounterTxt;
 	private Text moneyTxt;
 	private Text timerTxt;
+	private Color tmpColor;
+	private int colorChanges;
 	
 	private Toggle toggleConfig;
 	private Toggle toggleAbs;
@@ -136,8 +138,8 @@ public class GUIController : MonoBehaviour {
 	
 	public void PlayerReward (string message) {
 		messagesTxt.text = message;
-		// Each call starts a new 2.5 second hide timer without stopping earlier ones, so an older
-		// timer can hide a newer message early.
+		// Each call restarts the 2.5 second hide timer.
+		StopCoroutine("ShowAndHide");
 		StartCoroutine("ShowAndHide");
 	}
 	
@@ -175,16 +177,15 @@ public class GUIController : MonoBehaviour {
 	
 	public void ShowMoney(string message, Color clr) {
 		moneyTxt.text = message;
-		// If a second colour change starts within a second, it stores the temporary colour as the
-		// one to restore.
+		// A second colour change within a second keeps the first one's colour to restore.
 		StartCoroutine("ChangeColor", clr);
 	}
 	
 	IEnumerator ChangeColor(Color clr) {
-		Color tmpColor = moneyTxt.color;
+		if(colorChanges++ == 0) tmpColor = moneyTxt.color;
 		moneyTxt.color = clr;
 		yield return new WaitForSeconds(1.0f);
-		moneyTxt.color = tmpColor;
+		if(--colorChanges == 0) moneyTxt.color = tmpColor;
 	}
 	
 	public void OnToggleConfig() {

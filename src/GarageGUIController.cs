@@ -20,6 +20,8 @@ public class GarageGUIController : MonoBehaviour {
 	public Text       moneyTxt;
 	
 	string prefacePrice = "price : ";
+	Color tmpColor;
+	int colorChanges;
 	
 	public void CarLocked(bool locked) {
 		// A locked car shows price, buy button and lock icon and no select controls; the selected
@@ -67,14 +69,14 @@ public class GarageGUIController : MonoBehaviour {
 	
 	public void ShowMoney(string message, Color clr) {
 		moneyTxt.text = message;
-		// A second call within a second restores the temporary colour instead of the original.
+		// A second call within a second keeps the first one's colour to restore.
 		StartCoroutine("ChangeColor", clr);
 	}
 	
 	IEnumerator ChangeColor(Color clr) {
-		Color tmpColor = moneyTxt.color;
+		if(colorChanges++ == 0) tmpColor = moneyTxt.color;
 		moneyTxt.color = clr;
 		yield return new WaitForSeconds(1.0f);
-		moneyTxt.color = tmpColor;
+		if(--colorChanges == 0) moneyTxt.color = tmpColor;
 	}
 }

@@ -17,7 +17,7 @@ public class GopnikTrigger0 : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other == Bouncer.GetComponent<Collider>())
+        if (enabled && other == Bouncer.GetComponent<Collider>())
         {
             if (punch)
             {

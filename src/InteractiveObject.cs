@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Analytics;
 
@@ -11,6 +12,7 @@ public class InteractiveObject : MonoBehaviour
     public Material[] materials;
     public bool isHelper = false;
     public Highlight helpTrigger;
+    Dictionary<Renderer, Material[]> childMaterials = new Dictionary<Renderer, Material[]>();
 
     public virtual void EventWorked()
     {
@@ -31,6 +33,13 @@ public class InteractiveObject : MonoBehaviour
         if (materials == null || materials.Length == 0)
         {
             materials = GetComponent<Renderer>().materials;
+        }
+        foreach (Renderer rend in GetComponentsInChildren<Renderer>())
+        {
+            if (rend.gameObject != gameObject && !childMaterials.ContainsKey(rend))
+            {
+                childMaterials[rend] = rend.materials;
+            }
         }
         SetHelperMaterial(withChildren);
     }
@@ -87,7 +96,7 @@ public class InteractiveObject : MonoBehaviour
     public void RestoreMaterial(bool withChildren)
     {
         // Copies by index from the saved materials, so the saved array needs at least as many
-        // entries as the renderer has slots.
+        // entries as the renderer has slots; child renderers get back their own.
         Material[] newMaterials = new Material[GetComponent<Renderer>().materials.Length];
         for (int i = 0; i < newMaterials.Length; i++)
         {
@@ -99,7 +108,7 @@ public class InteractiveObject : MonoBehaviour
             Renderer[] renders = GetComponentsInChildren<Renderer>();
             foreach (Renderer rend in renders)
             {
-                rend.materials = newMaterials;
+                rend.materials = childMaterials.ContainsKey(rend) ? childMaterials[rend] : newMaterials;
                 if (rend.GetComponent<Animator>())
                 {
                     // Removes any Animator on the renderer, not only one added by

@@ -72,6 +72,12 @@ public class LiftController : MonoBehaviour
         StopCoroutine("CloseDoorsCoroutine");
         if (floorStart != floor)
         {            
+            // Doors left open on the old floor close before the cabin leaves it.
+            if (floorStart > 0)
+            {
+                CloseInDoors();
+                CloseOutDoors(floorStart - 1);
+            }
             floorStart = floor;
             fxSource.clip = MoveCabinFx;            
             fxSource.Play();

@@ -115,6 +115,12 @@ public class City2Tests
         Play.Do("wait 0.5");
         Assert.Equal(-1, Door("CabinDoorL"));
         Assert.Equal(-1, Door("FloorDoorR3"));
+        // Called away while its doors stand open, the lift shuts them first.
+        Play.Use("LiftCall3");
+        Play.Do("wait 1", "move Player -50 0 27");
+        Play.Use("LiftCall1");
+        Play.Do("wait 3");
+        Assert.Equal(-1, Door("FloorDoorL3"));
     }
 
     [Fact]
