@@ -68,7 +68,7 @@ public class CreateAI : MonoBehaviour
 
             currentHumans++;
 
-            GameObject npcHome = Instantiate(temp, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject npcHome = Instantiate(temp, Vector3.zero, Quaternion.identity);
             npcHome.SetActive(false);
             availableHumanList.Add(npcHome);
         }
@@ -86,7 +86,7 @@ public class CreateAI : MonoBehaviour
 
             currentVehicles++;
 
-            GameObject car = Instantiate(temp, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject car = Instantiate(temp, Vector3.zero, Quaternion.identity);
             car.SetActive(false);
             availableVehicleList.Add(car);
         }
@@ -209,8 +209,8 @@ public class CreateAI : MonoBehaviour
         {
             // Squared distance from the player to the node. It avoids a square root: with 100 and
             // 200, the node must satisfy 10000 < d² < 40000.
-            float angleInt = (myTransform.position - collider.transform.position).sqrMagnitude;
-            if (angleInt < (maxDistanceVehicle * maxDistanceVehicle) && angleInt > (minDistanceVehicle * minDistanceVehicle)) colliders.Add(collider);
+            float sqrDistance = (myTransform.position - collider.transform.position).sqrMagnitude;
+            if (sqrDistance < (maxDistanceVehicle * maxDistanceVehicle) && sqrDistance > (minDistanceVehicle * minDistanceVehicle)) colliders.Add(collider);
         }
 
         if (colliders.Count > 0)

@@ -150,7 +150,7 @@ public class GUIController : MonoBehaviour {
 	}
 	
 	public void ShowFloatingMessage (string msg) {
-		GameObject fm = (GameObject)Instantiate(floatingMessages, Vector3.zero, Quaternion.identity);
+		GameObject fm = Instantiate(floatingMessages, Vector3.zero, Quaternion.identity);
 		// Parented under messagesGUI so the copy is hidden along with the messages layer on pause
 		// or briefing.
 		fm.transform.SetParent(messagesGUI.transform);
@@ -158,7 +158,7 @@ public class GUIController : MonoBehaviour {
 	}
 	
 	public void ShowExpandingMessage (string msg) {
-		GameObject em = (GameObject)Instantiate(expandingMessages, Vector3.zero, Quaternion.identity);
+		GameObject em = Instantiate(expandingMessages, Vector3.zero, Quaternion.identity);
 		em.transform.SetParent(messagesGUI.transform);
 		em.GetComponent<Text>().text = msg;	
 	}
@@ -253,7 +253,7 @@ public class GUIController : MonoBehaviour {
 	
 	public void ShowButtonBuy(bool show, Sprite img) {
 		btnBuy.SetActive(show);
-		((Image)btnBuy.GetComponent<Image>()).sprite = img;
+		btnBuy.GetComponent<Image>().sprite = img;
 	}
 	
 	IEnumerator ShowMessage(string msg) {

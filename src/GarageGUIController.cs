@@ -26,13 +26,13 @@ public class GarageGUIController : MonoBehaviour {
 	public void CarLocked(bool locked) {
 		// A locked car shows price, buy button and lock icon and no select controls; the selected
 		// label is hidden until CarSelected decides.
-		selectBtn.SetActive(locked ? false : true);
+		selectBtn.SetActive(!locked);
 		
 		selectLbl.SetActive(false);
 
-		priceLbl.SetActive(locked ? true : false);
-		buyBtn.SetActive(locked ? true : false);
-		lockIcon.SetActive(locked ? true : false);
+		priceLbl.SetActive(locked);
+		buyBtn.SetActive(locked);
+		lockIcon.SetActive(locked);
 	}
 	
 	public void SetPrice(int price) {
@@ -42,7 +42,7 @@ public class GarageGUIController : MonoBehaviour {
 	
 	public void CarSelected(bool selected) {
 		// Select button and selected label are opposites: one is shown, the other hidden.
-		selectBtn.SetActive(selected ? false : true);
+		selectBtn.SetActive(!selected);
 		
 		selectLbl.SetActive(selected);
 	}

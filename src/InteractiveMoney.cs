@@ -14,7 +14,7 @@ public class InteractiveMoney : InteractiveObject
 		// For the garbage achievement the money hides first and disables itself one second later
 		// after granting it.
 		if (GetComponent<AchiveEvent>() && GetComponent<AchiveEvent>().achiveType == AchiveType.Garbage) {
-			StartCoroutine(GetAchiveThug());
+			StartCoroutine(GetAchiveGarbage());
 			GetComponent<Renderer>().enabled = false;
 			GetComponent<Collider>().enabled = false;
 		} else {
@@ -23,7 +23,7 @@ public class InteractiveMoney : InteractiveObject
 		Analytics.CustomEvent("Take Hidden Money " + num);
 	}
 	
-	IEnumerator GetAchiveThug()
+	IEnumerator GetAchiveGarbage()
 	{
 		yield return new WaitForSeconds(1.0f);
 		GameController2.Instance.achives.GetAchive(GetComponent<AchiveEvent>().achiveType);

@@ -187,8 +187,7 @@ public class LiftController : MonoBehaviour
         cabinLeftDoor.GetComponent<Animator>().speed = 0.75f;
         cabinRightDoor.GetComponent<Animator>().speed = 0.75f;
         cabinLeftDoor.GetComponent<Animator>().SetInteger("speed", -1);
-        cabinRightDoor.GetComponent<Animator>()
-        .SetInteger("speed", -1);
+        cabinRightDoor.GetComponent<Animator>().SetInteger("speed", -1);
         closed = true;
     }
 }
