@@ -20,7 +20,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C13_GopnikQuest()
+    public void GopnikQuest()
     {
         Quests(1, 0, 0);
         Assert.True(On("Gopnik0") && On("Gopnik1") && On("Victim") && On("StolenWheels"));
@@ -61,7 +61,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C13_GopnikQuestOff()
+    public void GopnikQuestOff()
     {
         Quests(0, 0, 0);
         Assert.Null(Play.Obj("Gopnik0"));
@@ -73,7 +73,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C14_Lift()
+    public void Lift()
     {
         Play.Scene("city");
         Play.Do("move Player -50 0 27");
@@ -124,7 +124,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C15_Entrance()
+    public void Entrance()
     {
         Play.Scene("city");
         Play.Do("wait 0.1", "move Player -50 0 -26");
@@ -147,7 +147,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C16_Traffic()
+    public void Traffic()
     {
         Play.Scene("city");
         Play.Do("wait 0.1");
@@ -192,7 +192,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C16_StopsForTheDrivenCar()
+    public void StopsForTheDrivenCar()
     {
         Play.Scene("city");
         Play.SitInCar();
@@ -206,7 +206,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C16_ClearSpaceAndDistance()
+    public void ClearSpaceAndDistance()
     {
         Play.Scene("city");
         Play.Get<CreateAI>("AISpawner").maxDistanceHuman = 20;
@@ -223,7 +223,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C19_Highlights()
+    public void Highlights()
     {
         Play.Scene("city");
         Play.Do("move Player -50 0 -15", "move Player -50 0 -26");
@@ -241,7 +241,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C21_SceneHelpers()
+    public void SceneHelpers()
     {
         Play.Scene("city");
         Assert.False(On("HiddenAtStart"));
@@ -280,7 +280,7 @@ public class City2Tests
     }
 
     [Fact]
-    public void C22_LookAndText()
+    public void LookAndText()
     {
         CultureInfo culture = CultureInfo.CurrentUICulture;
         try

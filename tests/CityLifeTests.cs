@@ -21,7 +21,7 @@ public class CityLifeTests
     }
 
     [Fact]
-    public void C7_Hunger()
+    public void Hunger()
     {
         Play.Scene("city");
         Play.Do("wait 10");
@@ -45,7 +45,7 @@ public class CityLifeTests
     }
 
     [Fact]
-    public void C11_HiddenMoney()
+    public void HiddenMoney()
     {
         Play.Scene("city");
         Play.Do("wait 0.1");
@@ -76,7 +76,7 @@ public class CityLifeTests
     }
 
     [Fact]
-    public void C12_Quests()
+    public void Quests()
     {
         Play.Scene("city");
         Play.Do("wait 0.1");
@@ -106,7 +106,7 @@ public class CityLifeTests
     }
 
     [Fact]
-    public void C17_AdsAndShop()
+    public void AdsAndShop()
     {
         Play.Scene("city");
         UseAt("ATM", 2);
@@ -136,7 +136,7 @@ public class CityLifeTests
     }
 
     [Fact]
-    public void C18_DailyGift()
+    public void DailyGift()
     {
         Play.Scene("city");
         Play.Do("wait 0.1");
@@ -164,7 +164,7 @@ public class CityLifeTests
     }
 
     [Fact]
-    public void C20_SmallThings()
+    public void SmallThings()
     {
         Play.Scene("city");
         Transform rotor = Play.Obj("FanRotor").transform;

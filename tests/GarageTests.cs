@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The garage's jobs G1-G6 and the rules they rest on, played in the example's garage scene.
+// The garage's jobs and the rules they rest on, played in the example's garage scene.
 public class GarageTests
 {
     static void Open(int money = 0, params (string key, int value)[] saved)
@@ -25,7 +25,7 @@ public class GarageTests
     static float Y(string name) { return Play.Obj(name).transform.position.y; }
 
     [Fact]
-    public void G1_BrowseWrapsBothWays()
+    public void BrowseWrapsBothWays()
     {
         Open();
         Assert.True(On("Car0") && On("SelectLbl") && !On("SelectBtn") && !On("LockIcon") && !On("BuyBtn"));
@@ -41,7 +41,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G2_BuyCar()
+    public void BuyCar()
     {
         Open(6000);
         Tap("MAIN OnBtnNext", "MAIN OnBtnBuy");
@@ -58,7 +58,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G3_SelectIsWhereTheGarageOpens()
+    public void SelectIsWhereTheGarageOpens()
     {
         Open(0, ("Car1Open", 1));
         Tap("MAIN OnBtnNext", "MAIN OnBtnSelect");
@@ -74,7 +74,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G4_FreeCoins()
+    public void FreeCoins()
     {
         Open(50);
         Tap("MAIN OnBtnFreeCoins");
@@ -86,7 +86,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G5_ExitSavesEscDoesNot()
+    public void ExitSavesEscDoesNot()
     {
         Open();
         Tap("Tuning OnBtnCategory 0", "Tuning OnBtnPart 0", "MAIN OnBtnExit");
@@ -109,7 +109,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G6_TuningShowsSavesAndComesBack()
+    public void TuningShowsSavesAndComesBack()
     {
         Open();
         Tap("Tuning OnBtnCategory 0", "Tuning OnBtnPart 1", "Tuning OnBtnCategory 1", "Tuning OnBtnPart 0",

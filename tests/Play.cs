@@ -25,7 +25,7 @@ public static class Play
         return Do("face Look " + target, "click MAIN EnterVehicleMobile");
     }
 
-    // C10's way in: the friend's car key, the car's door, the seat once the door is open.
+    // The way into the car: the friend's car key, the car's door, the seat once the door is open.
     public static void SitInCar()
     {
         foreach (string spot in new[] { "Friend", "CarKey", "CarDoorL", "CarSeat" })

@@ -24,7 +24,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R1_Start()
+    public void Start()
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 1");
@@ -43,7 +43,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R2_Checkpoints()
+    public void Checkpoints()
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "move Car1 0 0 20");
@@ -67,7 +67,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R2_SavedLevelAndWrap()
+    public void SavedLevelAndWrap()
     {
         Race();
         PlayerPrefs.SetInt("CurrentLevel", 1);
@@ -80,7 +80,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R2_RewardSteps()
+    public void RewardSteps()
     {
         Race();
         Play.Do("click MAIN CheckpointTriggered 1");
@@ -97,7 +97,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R3_TimeOut()
+    public void TimeOut()
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "wait 60.2");
@@ -115,7 +115,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R4_PauseRestartMenu()
+    public void PauseRestartMenu()
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "key Escape");
@@ -137,7 +137,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R5_OnFootAndBack()
+    public void OnFootAndBack()
     {
         Race();
         Gasoline fuel = Play.Get<Gasoline>("Gasoline");
@@ -166,7 +166,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R6_CarServiceAndRepair()
+    public void CarServiceAndRepair()
     {
         RaceInCar2();
         Play.Do("click MAIN OnBtnSelectControl 0", "click MAIN ShowRewardedVideo", "move Car2 30 0 0");
@@ -188,7 +188,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R6_NoMoney()
+    public void NoMoney()
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "move Car1 30 0 0", "key B", "wait 0.24");
@@ -203,7 +203,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R7_Police()
+    public void Police()
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "click MAIN ShowRewardedVideo", "click MAIN PoliceStopedCar");
@@ -223,7 +223,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R8_ResetAndCamera()
+    public void ResetAndCamera()
     {
         Race();
         Transform car = Play.Obj("Car1").transform;
@@ -238,7 +238,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R9_VideoForMoney()
+    public void VideoForMoney()
     {
         Race();
         Play.Do("click MAIN ShowRewardedVideo");
@@ -255,7 +255,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R10_ServiceTv()
+    public void ServiceTv()
     {
         Race();
         Play.Do("click MAIN OnBtnSelectControl 0", "move Car1 30 0 0", "key Q", "move Player 28 0 -3", "touch 0 0");
@@ -266,7 +266,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R11_DailyBonus()
+    public void DailyBonus()
     {
         Race();
         Play.Do("wait 1.1");
@@ -289,7 +289,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R11_TwentyFourHours()
+    public void TwentyFourHours()
     {
         Race();
         PlayerPrefs.SetInt("Money", 100);
@@ -310,7 +310,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R12_CarLights()
+    public void CarLights()
     {
         RaceInCar2();
         Play.Do("wait 0.1", "click Lights OnLeftLight", "wait 0.2");
@@ -345,7 +345,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R13_LightsSecondKind()
+    public void LightsSecondKind()
     {
         RaceInCar2();
         Play.Do("wait 0.1");
@@ -372,7 +372,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R14_Music()
+    public void Music()
     {
         Race();
         AudioSource music = Play.Get<AudioSource>("MP3Player");
@@ -387,7 +387,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R15_Help()
+    public void Help()
     {
         Race();
         Assert.True(On("Help"));
@@ -396,7 +396,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R16_Hud()
+    public void Hud()
     {
         Race();
         Play.Do("wait 0.1");
@@ -419,7 +419,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R17_DrivingAids()
+    public void DrivingAids()
     {
         Race();
         Play.Do("set ToggleConfig false", "click MAIN OnToggleConfig");
